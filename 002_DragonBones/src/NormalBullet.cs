@@ -1,0 +1,8 @@
+using UnityEngine;
+using DG.Tweening;
+using Common;
+/// <summary>
+/// Type marker only; all behaviour comes from Bullet.
+/// </summary>
+public class NormalBullet : Bullet {
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Type marker only; all behaviour comes from Bullet.
+/// </summary>
+public class ThreeMissileBullet : Bullet {
+}

@@ -1,0 +1,32 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIAchXQDialog : MonoBehaviour
+{
+    int _AchTaskID;
+    public int AchTaskID
+    {
+        get { return _AchTaskID; }
+        set { _AchTaskID = value; }
+    }
+
+    public UIAchItemXQ[] _AchItemXQ = new UIAchItemXQ[3];
+
+    void Start()
+    {
+        // The rows read these values in their own Start to pick their content, so this must run
+        // before theirs.
+        for (int i = 0; i < _AchItemXQ.Length; i++)
+        {
+            _AchItemXQ[i].AchTaskID = _AchTaskID;
+            _AchItemXQ[i].Index = i;
+        }
+    }
+
+    public void ClickCaloseBtn()
+    {
+        
+        Destroy(this.gameObject);
+    }
+}

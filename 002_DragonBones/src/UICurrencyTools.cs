@@ -1,0 +1,77 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Currency bar that shows the counts for IDs 10001, 10000 and 10002 in the gold, gems and badge
+/// fields.
+/// </summary>
+public class UICurrencyTools : MonoBehaviour
+{
+    public GameObject _Gold;
+    public GameObject _Gems;
+    public GameObject _Badge;
+
+    // Use this for initialization
+    void Awake()
+    {
+        // Any post of event 0 refreshes all counts.
+        NotificationCenter.GetInstance().AddEventListener(0u, Test);
+
+    }
+
+    void OnDestroy()
+    {
+        NotificationCenter.GetInstance().RemoveEventListener(0u, Test);
+    }
+
+    // Use this for initialization
+    void Start()
+    {
+        // Posted once so the bar fills on open; this also refreshes every other listener on event
+        // 0.
+        NotificationCenter.GetInstance().PostDispatchEvent(0u);
+    }
+
+    private void UpdateCurrency()
+    {
+        UpdateGems();
+        UpdateGold();
+        UpdateBadge();
+
+    }
+
+    private void UpdateGold()
+    {
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10001);
+        // The field keeps its previous text when the save has no entry.
+        if (obj != null)
+            _Gold.GetComponent<Text>().text = obj.Count.ToString();
+    }
+
+    private void UpdateGems()
+    {
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10000);
+        if (obj != null)
+            _Gems.GetComponent<Text>().text = obj.Count.ToString();
+    }
+
+    private void UpdateBadge()
+    {
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10002);
+        if (obj != null)
+            _Badge.GetComponent<Text>().text = obj.Count.ToString();
+    }
+
+    private void Test(Notification msg)
+    {
+        UpdateCurrency();
+    }
+
+    public void ClickedShopBtn()
+    {
+        AudioController.GetInstance().PlaySound("UIShop");
+        UILayer.ShowShopDialog(0);
+    }
+
+
+}

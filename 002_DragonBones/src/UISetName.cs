@@ -1,0 +1,68 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Dialog for entering the player name.
+/// </summary>
+public class UISetName : MonoBehaviour
+{
+    public GameObject _InputName;
+    public GameObject _Tips;
+
+    string[] _Text;
+    /// <summary>
+    /// Loads the shielded-word list, split on ';' into separate entries.
+    /// </summary>
+    void Start()
+    {
+        TextAsset cfg=Resources.Load(FilePathName.Config_Path+"ShieldedWord") as TextAsset;
+        _Text=cfg.text.Split(';');
+    }
+
+    public void ClickCloseBtn()
+    {
+        Destroy(gameObject);
+    }
+
+    public void ClickCancelBtn()
+    {
+        Destroy(gameObject);
+    }
+
+    bool IsUsed()
+    {
+        string input=_InputName.GetComponent<InputField>().text;
+
+        bool flag=ToolsHelper.FilterWord(input,_Text,1,false,false,"*");
+
+        return flag;
+    }
+
+    /// <summary>
+    /// Empty input is ignored and the dialog stays open. Otherwise the name is saved, listeners are
+    /// notified, and the guide dialog is shown before this dialog goes away.
+    /// </summary>
+    public void ClickOKBtn()
+    {
+        string input=_InputName.GetComponent<InputField>().text;
+        if(input.Length==0) return;
+
+        SaveData.GetInstance().GetGameOtherData().PlayerName=input;
+        SaveData.GetInstance().SaveGameOtherData();
+
+        NotificationCenter.GetInstance().PostDispatchEvent(NotificationID.Hall_Update_Name);
+
+        UILayer.ShowGuideDialog();
+
+        Destroy(gameObject);
+    }
+
+    IEnumerator ShowTips()
+    {
+        _Tips.SetActive(true);
+        yield return new WaitForSeconds(3);
+        _Tips.SetActive(false);
+    }
+}
