@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using UIDefine;
 using DragonBones;
 
 public class A1004 : MonoBehaviour

@@ -126,18 +126,18 @@ public class AIController : PlayerController {
         if ((_TimeDelay <= 0 && _PlayerAttr.OtherBulletCount!=0)|| (_TimeDelay <= 0 && _PlayerAttr.NowMissileCount!=0)) {
             _TimeDelay = 1.0f;
                         
-            switch ((BulletType)(_PlayerAttr.NowBulletType))
+            switch ((PropType)(_PlayerAttr.NowBulletType))
             {
-                case BulletType.Bullet_Type_Missile:
+                case PropType.PropType_Missile:
                     _TimeDelay = 1.0f;
                     FireMissile();
                     break;
-                case BulletType.Bullet_Type_ThreeMissile:
+                case PropType.PropType_ThreeMissile:
                     _TimeDelay = 1.0f;
 
                     FireThreeMissile();
                     break;
-                case BulletType.Bullet_Type_LineGun:
+                case PropType.PropType_LineGun:
                     _TimeDelay = 1.0f;
                     if(_PlayerAttr.OtherBulletCount!=0)
                     {
@@ -151,12 +151,12 @@ public class AIController : PlayerController {
                     }
                     break;
 
-                case BulletType.Bullet_Type_FiveGun:
+                case PropType.PropType_FiveGun:
                     _TimeDelay = 1.0f;
                     FireFiveGun();
                     break;
 
-                case BulletType.Bullet_Type_ElectricBall:
+                case PropType.PropType_ElectricBall:
                     // The electric ball fires twice as often as the other weapons.
                     _TimeDelay = 0.5f;
                     FireElectricBall();

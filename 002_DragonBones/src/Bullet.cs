@@ -1,7 +1,6 @@
 using UnityEngine;
 using DG.Tweening;
 using System.Collections.Generic;
-using Common;
 public class Bullet : MonoBehaviour {
     public List<Sprite> _IconImg = new List<Sprite>();
     // Use this for initialization

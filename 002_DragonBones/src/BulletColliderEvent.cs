@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Common;
 public class BulletColliderEvent : MonoBehaviour {
 
     /// <summary>

@@ -243,7 +243,7 @@ public class EmailItemSD
 	/// <summary>
 	/// 获得时间
 	/// </summary>
-	private string _GetTime;
+	private string _GetTime = "";
 
     public int Type
     {

@@ -258,7 +258,7 @@ public class GameManange
         }
 
 
-        for (int i = 1; i < count; ++i)
+        for (int i = 0; i < count; ++i)
         {
             MapPropData mapPropData = new MapPropData();
             mapPropData._Name = dataArr[i][0];

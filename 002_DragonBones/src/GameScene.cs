@@ -1,7 +1,6 @@
 using DG.Tweening;
 using UnityEngine;
 using System.Collections;
-using Common;
 
 public class GameScene : MonoBehaviour {
     private bool _NetTipsShowStuats;

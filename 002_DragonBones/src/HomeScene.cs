@@ -40,36 +40,36 @@ public class HomeScene : MonoBehaviour {
       
         // Each listener added here has a matching removal in OnDestroy; a listener added here
         // without one would stay registered after the scene unloads.
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_EMAIL_SUPERSCRIPT, NMT_UpdateEmailSuperscript);
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_LAND7_SUPERSCRIPT, NMT_UpdateLandDaySuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_EmailSuperscript, NMT_UpdateEmailSuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_LandDaySuperscript, NMT_UpdateLandDaySuperscript);
 
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_SHOP_SUPERSCRIPT, NMT_UpdateShopSuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_ShopSuperscript, NMT_UpdateShopSuperscript);
 
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_SUPPLY_SUPERSCRIPT, NMT_UpdateSupplySuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_SupplySuperscript, NMT_UpdateSupplySuperscript);
 
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_CAREER_SUPERSCRIPT, NMT_UpdateCareerSuperscript);
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_HANGER_SUPERSCRIPT, NMT_UpdateHangerSuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_CareerSuperscript, NMT_UpdateCareerSuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_HangerSuperscript, NMT_UpdateHangerSuperscript);
 
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_ACH_SUPERSCRIPT, NMT_UpdateAchSuperscript);
-        NotificationCenter.GetInstance().AddEventListener((uint)NOTIFICATION.UPDATE_TASK_SUPERSCRIPT, NMT_UpdateTaskSuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_AchSuperscript, NMT_UpdateAchSuperscript);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_TaskSuperscript, NMT_UpdateTaskSuperscript);
 
      
 
     }
 
     void OnDestroy() {
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_EMAIL_SUPERSCRIPT, NMT_UpdateEmailSuperscript);
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_LAND7_SUPERSCRIPT, NMT_UpdateLandDaySuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_EmailSuperscript, NMT_UpdateEmailSuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_LandDaySuperscript, NMT_UpdateLandDaySuperscript);
 
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_SHOP_SUPERSCRIPT, NMT_UpdateShopSuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_ShopSuperscript, NMT_UpdateShopSuperscript);
 
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_SUPPLY_SUPERSCRIPT, NMT_UpdateSupplySuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_SupplySuperscript, NMT_UpdateSupplySuperscript);
 
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_CAREER_SUPERSCRIPT, NMT_UpdateCareerSuperscript);
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_HANGER_SUPERSCRIPT, NMT_UpdateHangerSuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_CareerSuperscript, NMT_UpdateCareerSuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_HangerSuperscript, NMT_UpdateHangerSuperscript);
 
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_ACH_SUPERSCRIPT, NMT_UpdateAchSuperscript);
-      NotificationCenter.GetInstance().RemoveEventListener((uint)NOTIFICATION.UPDATE_TASK_SUPERSCRIPT, NMT_UpdateTaskSuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_AchSuperscript, NMT_UpdateAchSuperscript);
+      NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_TaskSuperscript, NMT_UpdateTaskSuperscript);
      
 
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using Common;
 /// <summary>
 /// Type marker only; all behaviour comes from Bullet.
 /// </summary>

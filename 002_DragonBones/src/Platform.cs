@@ -140,7 +140,7 @@ public class Platform : MonoBehaviour {
 			return;
 		SaveData.GetInstance ().AddSpecialPropAndSave (10000,itemCD.Count);
 		AudioController.GetInstance().PlaySound("RewardBtn");
-		NotificationCenter.GetInstance().PostDispatchEvent(EventID.EventID_UpData_Gems);
+		NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Currency);
         int fristPay = SaveData.GetInstance().GetGameOtherData().FristPay;
         if (fristPay == 0)
         {

@@ -49,11 +49,11 @@ public class PlayerManager : MonoBehaviour {
 				player.GetComponent<PlayerAttr> ().PlaneNalmalButtleName = icom;
 				player.GetComponent<PlayerController> ().SetPlane (dPlane, player.transform);
 
-				if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModeType.eGMT_PataPata) {
+				if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModel.GameModel_PVE_Simple) {
 					grade = 1;
-				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModeType.eGMT_JueDi) {
+				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModel.GameModel_PVE_Normal) {
 					grade = 2;
-				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModeType.eGMT_TianTi) {
+				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModel.GameMode_RankMatch) {
 					grade = 5;
 				}
 				player.GetComponent<AIController> ().SetAIGrade (grade);
@@ -69,11 +69,11 @@ public class PlayerManager : MonoBehaviour {
 				player.GetComponent<PlayerAttr> ().PlaneNalmalButtleName = icom;
 				player.GetComponent<PlayerController> ().SetPlane (dPlane, player.transform);
 
-				if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModeType.eGMT_PataPata) {
+				if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModel.GameModel_PVE_Simple) {
 					grade = 1;
-				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModeType.eGMT_JueDi) {
+				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModel.GameModel_PVE_Normal) {
 					grade = 2;
-				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModeType.eGMT_TianTi) {
+				} else if (GameManange.GetInstance ().CurGameMode.Mode == (int)GameModel.GameMode_RankMatch) {
 					grade = 5;
 				}
 				player.GetComponent<AIController> ().SetAIGrade (grade);

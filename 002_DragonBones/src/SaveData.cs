@@ -619,7 +619,7 @@ public class SaveData
         {
             return;
         }
-        item.Attr = itemConfig.Attr;
+        item.Attr = (float[])itemConfig.Attr.Clone();
         item.IsBuy = true;
     }
 

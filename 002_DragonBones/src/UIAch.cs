@@ -26,7 +26,16 @@ public class UIAch : MonoBehaviour
 
     void Start()
     {
-        var _Data = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectType.Exp);
+        UpdateAchInfo();
+        UpdateAchItem();
+    }
+
+    /// <summary>
+    /// Refreshes the grade, the exp bar and text, and the next reward's level, icon and button.
+    /// </summary>
+    void UpdateAchInfo()
+    {
+        var _Data = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_AchExp_ID);
         int _Exp = 0;
         // With no exp record, the exp counts as 0.
         if (_Data != null)
@@ -38,7 +47,6 @@ public class UIAch : MonoBehaviour
         UpdateRewardLevelText();
         UpdateRewardIcon();
         UpdateRewardBtn(_Exp);
-        UpdateAchItem();
     }
 
     void UpdateAchGrade(int exp)
@@ -165,11 +173,10 @@ public class UIAch : MonoBehaviour
         // Save before showing the dialog and refreshing, so the refresh reads the claimed state.
         SaveData.GetInstance().SaveAchGradeData();
         UILayer.ShowRewardDialog(_Grade.Reward);
-        // Running Start again re-reads exp and reward state to refresh the grade, the bar and the
-        // button.
-        Start();
+        // Re-reads exp and reward state to refresh the grade, the bar and the button; the rows stay.
+        UpdateAchInfo();
 
-        NotificationCenter.GetInstance().PostDispatchEvent((uint)TaskDefineID.Ach);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_AchSuperscript);
     }
 
     public void ClickAllAch(Toggle t)

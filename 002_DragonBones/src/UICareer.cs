@@ -19,7 +19,7 @@ public class UICareer : MonoBehaviour
 
     void Start()
     {
-        ObjectData _Data = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectType.CareerLevel);
+        ObjectData _Data = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Exp_ID);
 
         _NowLevel = ConfigData.GetInstance().GetNowLevel(_Data.Count);
         UpdateLock();
@@ -173,42 +173,34 @@ public class UICareer : MonoBehaviour
 
         UpdateFirstTask();
 
-        NotificationCenter.GetInstance().PostDispatchEvent((uint)TaskDefineID.CareerLevel);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_CareerSuperscript);
     }
 
     void SecondTaskGetCallFuncA()
     {
-        int _Level = 30;
         var _CareerData = SaveData.GetInstance().GetCareerData();
-        if (_CareerData.Level >= 30)
-        {
-            _Level = 30;
-        }
-        var _Data = ConfigData.GetInstance().GetCareerDataWithLevel(_Level);
+        // The row the screen shows, as UpdateSecondTask reads it.
+        var _Data = ConfigData.GetInstance().GetCareerDataWithLevel(_CareerData.TaskID);
         // The flag is set and saved before the refresh, so the button comes back in state 2.
         _CareerData.IsRewardSecond[0] = true;
         UILayer.ShowRewardDialog(_Data.Reward1);
         SaveData.GetInstance().SaveCareerData();
 
         UpdateSecondTask();
-        NotificationCenter.GetInstance().PostDispatchEvent((uint)TaskDefineID.CareerLevel);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_CareerSuperscript);
     }
 
     void SecondTaskGetCallFuncB()
     {
-        int _Level = 30;
         var _CareerData = SaveData.GetInstance().GetCareerData();
-        if (_CareerData.Level >= 30)
-        {
-            _Level = 30;
-        }
-        var _Data = ConfigData.GetInstance().GetCareerDataWithLevel(_Level);
+        // The row the screen shows, as UpdateSecondTask reads it.
+        var _Data = ConfigData.GetInstance().GetCareerDataWithLevel(_CareerData.TaskID);
         _CareerData.IsRewardSecond[1] = true;
         UILayer.ShowRewardDialog(_Data.Reward2);
         SaveData.GetInstance().SaveCareerData();
 
         UpdateSecondTask();
-        NotificationCenter.GetInstance().PostDispatchEvent((uint)TaskDefineID.CareerLevel);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_CareerSuperscript);
     }
 
     void TaskGotoCallFunc(string name)

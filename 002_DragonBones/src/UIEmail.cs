@@ -18,15 +18,15 @@ public class UIEmail : MonoBehaviour {
 
 
 	void NMT_Update(Notification msg){
-		_Table.SetSuperscript (0,Superscript.GetEmailPageSuperscript (0));
-		_Table.SetSuperscript (1,Superscript.GetEmailPageSuperscript (1));
+		_Table.SetSuperscript (0,Superscript.GetEmailPageSuperscript (1));
+		_Table.SetSuperscript (1,Superscript.GetEmailPageSuperscript (2));
 	}
 
 	// Use this for initialization
 	void Start () {
 		_Table.PageIndex = 0;
-		_Table.SetSuperscript (0,Superscript.GetEmailPageSuperscript (0));
-		_Table.SetSuperscript (1,Superscript.GetEmailPageSuperscript (1));
+		_Table.SetSuperscript (0,Superscript.GetEmailPageSuperscript (1));
+		_Table.SetSuperscript (1,Superscript.GetEmailPageSuperscript (2));
 	}
 	
 	/// <summary>

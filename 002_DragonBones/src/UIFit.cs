@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class UIFit : MonoBehaviour
 {
-    const float Design_Width = 10240f;
+    const float Design_Width = 1024f;
     const float Design_Height = 576f;
     // Use this for initialization
     void Awake()

@@ -24,12 +24,12 @@ public class UIHangarPlaneItem : MonoBehaviour
     void Awake()
     {
         // Added in Awake and removed in OnDestroy so destroyed rows stop getting updates.
-        NotificationCenter.GetInstance().AddEventListener((uint)NetworkMsgType.NMTUpdateUI, NMTUpdateUI);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_ShopPlane, NMTUpdateUI);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener((uint)NetworkMsgType.NMTUpdateUI, NMTUpdateUI);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_ShopPlane, NMTUpdateUI);
     }
 
     void Start()

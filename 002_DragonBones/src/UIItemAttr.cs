@@ -21,13 +21,13 @@ public class UIItemAttr : MonoBehaviour
     {
         // It subscribes in Awake and unsubscribes in OnDestroy, so a destroyed bar never receives
         // a notice.
-        NotificationCenter.GetInstance().AddEventListener(NoticeID.PackData, NMTUpdate);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_PackAttr, NMTUpdate);
     }
 
 
     private void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener(NoticeID.PackData, NMTUpdate);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_PackAttr, NMTUpdate);
     }
 
 

@@ -18,14 +18,14 @@ public class UILobbyPlayerAttr : MonoBehaviour
 
     void Awake()
     {
-        NotificationCenter.GetInstance().AddEventListener((uint)NetworkMsgType.NMTAlertPlayerName, UpdatePlayerName);
-        NotificationCenter.GetInstance().AddEventListener((uint)NetworkMsgType.NMTUATExp, UpdateExp);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_PlayerName, UpdatePlayerName);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_Exp, UpdateExp);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener((uint)NetworkMsgType.NMTAlertPlayerName, UpdatePlayerName);
-        NotificationCenter.GetInstance().RemoveEventListener((uint)NetworkMsgType.NMTUATExp, UpdateExp);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_PlayerName, UpdatePlayerName);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_Exp, UpdateExp);
     }
 
     void Start()
@@ -45,7 +45,7 @@ public class UILobbyPlayerAttr : MonoBehaviour
 
     void UpdateExp(Notification msg)
     {
-        ObjectData expCount = SaveData.GetInstance().GetSpecialPropDataWithID((int)SpecialProp.Exp);
+        ObjectData expCount = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Exp_ID);
         UpdateLevel(ConfigData.GetInstance().GetNowLevel(expCount.Count));
         UpdateExp(ConfigData.GetInstance().GetExpFill(expCount.Count));
     }

@@ -14,12 +14,12 @@ public class UIPackItem : MonoBehaviour
 
     void Awake()
     {
-        NotificationCenter.GetInstance().AddEventListener(NoticeID.UpdatePackItem, UpdatePackItem);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_PackItem, UpdatePackItem);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener(NoticeID.UpdatePackItem, UpdatePackItem);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_PackItem, UpdatePackItem);
     }
 
 

@@ -49,7 +49,7 @@ public class UIPackPageAll : TablePage
             _SelObjectID = objectid;
             NCEventArgs msg = new NCEventArgs();
             msg.IntData = _SelObjectID;
-            NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+            NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         }
         else
         {
@@ -76,7 +76,7 @@ public class UIPackPageAll : TablePage
         // This reposts this tab's selection so the shared detail bar shows it after a tab switch.
         NCEventArgs msg = new NCEventArgs();
         msg.IntData = _SelObjectID;
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         ShowAttrBar();
     }
 

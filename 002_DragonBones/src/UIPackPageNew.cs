@@ -52,7 +52,7 @@ public class UIPackPageNew : TablePage
             _SelObjectID = objectid;
             NCEventArgs msg = new NCEventArgs();
             msg.IntData = _SelObjectID;
-            NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+            NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         }
         else
         {
@@ -79,7 +79,7 @@ public class UIPackPageNew : TablePage
         // The shared detail bar is pointed back at this tab's selection on every switch.
         NCEventArgs msg = new NCEventArgs();
         msg.IntData = _SelObjectID;
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         ShowAttrBar();
     }
 

@@ -28,7 +28,7 @@ public class UIPackPagePack : TablePage
             _SelObjectID = objectid;
             NCEventArgs msg = new NCEventArgs();
             msg.IntData = _SelObjectID;
-            NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+            NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         }
         else
         {
@@ -53,7 +53,7 @@ public class UIPackPagePack : TablePage
         // This reposts this tab's selection, which stays 0 unless the callback sets it.
         NCEventArgs msg = new NCEventArgs();
         msg.IntData = _SelObjectID;
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         ShowAttrBar();
     }
 

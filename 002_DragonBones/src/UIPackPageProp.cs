@@ -52,7 +52,7 @@ public class UIPackPageProp : TablePage
             _SelObjectID = objectid;
             NCEventArgs msg = new NCEventArgs();
             msg.IntData = _SelObjectID;
-            NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+            NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         }
         else
         {
@@ -79,7 +79,7 @@ public class UIPackPageProp : TablePage
         // This reposts the selection so the shared detail bar matches this tab.
         NCEventArgs msg = new NCEventArgs();
         msg.IntData = _SelObjectID;
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, msg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, msg);
         ShowAttrBar();
     }
 

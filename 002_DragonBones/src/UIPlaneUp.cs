@@ -228,7 +228,7 @@ public class UIPlaneUp : MonoBehaviour
 
         NCEventArgs msg = new NCEventArgs();
         msg.IntData = _PlaneID;
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PlaneBattle, msg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Battle, msg);
 
     }
 
@@ -262,17 +262,17 @@ public class UIPlaneUp : MonoBehaviour
                 SaveData.GetInstance().AddSpecialPropAndSave(_UpDatalist[pplanList.Grade].Consume[i].ObjectID, -Count);
                 // Spending these three currencies also advances their consume tasks by the amount
                 // spent.
-                if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)MsgObjectType.LeiChao_Tongbi)
+                if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Gold_ID)
                 {
-                    SaveData.GetInstance().AddTaskValueAndSave((int)MsgTaskID.Consume_LeiChaoTongbi, Count);
+                    SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGolds, Count);
                 }
-                else if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)MsgObjectType.YuanHeTie_Tongbi)
+                else if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Badge_ID)
                 {
-                    SaveData.GetInstance().AddTaskValueAndSave((int)MsgTaskID.Consume_YuanHeTieTongbi, Count);
+                    SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseXunzs, Count);
                 }
-                else if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)MsgObjectType.YangHuaiQingJin_Tongbi)
+                else if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Gem_ID)
                 {
-                    SaveData.GetInstance().AddTaskValueAndSave((int)MsgTaskID.Consume_YangHuaiQingJinTongbi, Count);
+                    SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems, Count);
                 }
             }
 
@@ -289,7 +289,7 @@ public class UIPlaneUp : MonoBehaviour
             UpdatePlaneGrade();
             UpdatePlaneAttr(plane.AttrStep);
             UpdateConsume();
-            SaveData.GetInstance().AddTaskValueAndSave((int)MsgTaskID.PlaneLUp, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UpPlaneCount, 1);
 
             AudioController.GetInstance().PlaySound("PlaneUp");
         }
@@ -322,7 +322,7 @@ public class UIPlaneUp : MonoBehaviour
 
     public void ClickedPreviousBtn()
     {
-        int nextid = GetNextPlane(_PlaneID, false);
+        int nextid = GetNextPlane(_PlaneID, true);
         if (_PlaneID != nextid)
         {
             _PlaneID = nextid;
@@ -333,7 +333,7 @@ public class UIPlaneUp : MonoBehaviour
 
     public void ClickedNext()
     {
-        int nextid = GetNextPlane(_PlaneID, true);
+        int nextid = GetNextPlane(_PlaneID, false);
         if (_PlaneID != nextid)
         {
             _PlaneID = nextid;

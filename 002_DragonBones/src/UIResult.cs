@@ -128,7 +128,7 @@ public class UIResult : MonoBehaviour
         if (attr.HightContinuityKill >= 5)
         {
             //5个“稳如老狗”
-            SaveData.GetInstance().AddTaskValueAndSave(10030, 1);
+            SaveData.GetInstance().AddTaskValueAndSave(10020, 1);
         }
         if (attr.TotalKill >= 10)
         {
@@ -140,14 +140,13 @@ public class UIResult : MonoBehaviour
             //10个“寻宝”
             SaveData.GetInstance().AddTaskValueAndSave(10061, 1);
         }
-        // Reaching level 5 also passes the level-3 check, so task 10120 then gains 2.
         if (attr.NowLevel >= 3)
         {
             SaveData.GetInstance().AddTaskValueAndSave(10120, 1);
         }
         if (attr.NowLevel >= 5)
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10120, 1);
+            SaveData.GetInstance().AddTaskValueAndSave(10121, 1);
         }
         int mode = GameManange.GetInstance().CurGameMode.Mode;
         // Modes other than 0, 1 and 2 add the collected prop count to shared and lifetime prop

@@ -45,7 +45,7 @@ public class UIRewardDialog : MonoBehaviour
                 case ObjectSaveType.SaveType_PackProp:
                     SaveData.GetInstance().AddPackItem(list[i].ObjectID,list[i].Count);
                     SaveData.GetInstance().SavePackData();
-                    NotificationCenter.GetInstance().PostDispatchEvent(NotificationID.Packitems_Updata);
+                    NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackItem);
                     break;
                 case ObjectSaveType.SaveType_SpecialProp:
                     SaveData.GetInstance().AddSpecialPropAndSave(list[i].ObjectID,list[i].Count);
@@ -58,7 +58,7 @@ public class UIRewardDialog : MonoBehaviour
         }
 
         // Posted once, after every entry is stored, so the hall refreshes a single time.
-        NotificationCenter.GetInstance().PostDispatchEvent(NotificationID.Hall_UpdateUI);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Exp);
     }
 
     public void ClickOKBtn()

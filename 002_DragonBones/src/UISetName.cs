@@ -41,18 +41,24 @@ public class UISetName : MonoBehaviour
     }
 
     /// <summary>
-    /// Empty input is ignored and the dialog stays open. Otherwise the name is saved, listeners are
+    /// Empty input is ignored and the dialog stays open; a name with a shielded word shows the tip
+    /// and stays open too. Otherwise the name is saved, listeners are
     /// notified, and the guide dialog is shown before this dialog goes away.
     /// </summary>
     public void ClickOKBtn()
     {
         string input=_InputName.GetComponent<InputField>().text;
         if(input.Length==0) return;
+        if(IsUsed())
+        {
+            StartCoroutine(ShowTips());
+            return;
+        }
 
         SaveData.GetInstance().GetGameOtherData().PlayerName=input;
         SaveData.GetInstance().SaveGameOtherData();
 
-        NotificationCenter.GetInstance().PostDispatchEvent(NotificationID.Hall_Update_Name);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PlayerName);
 
         UILayer.ShowGuideDialog();
 

@@ -113,7 +113,7 @@ public class UIShopHotPropItem : MonoBehaviour
             if(data.PlaneID==10024)
             {
                 SaveData.GetInstance().AddTaskValueAndSave(10102,1);
-                NotificationCenter.GetInstance().PostDispatchEvent(NotificationID.Hall_UpdateMission);
+                NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_TaskSuperscript);
             }
 
             UILayer.ShowRewardDialog(data.Reward);

@@ -31,12 +31,12 @@ public class UIShopPlaneItem : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        NotificationCenter.GetInstance().AddEventListener(NotificationID.Shop_UpdateUI,NMTUpdateUI);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_ShopPlane,NMTUpdateUI);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener(NotificationID.Shop_UpdateUI,NMTUpdateUI);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_ShopPlane,NMTUpdateUI);
     }
 
     void Start()

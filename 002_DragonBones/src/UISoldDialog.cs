@@ -99,8 +99,8 @@ public class UISoldDialog : MonoBehaviour
 
         NCEventArgs pakcmsg = new NCEventArgs();
         pakcmsg.IntData = _ObjectID;
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.PackData, pakcmsg);
-        NotificationCenter.GetInstance().PostDispatchEvent(NoticeID.UpdatePackItem, pakcmsg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr, pakcmsg);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackItem, pakcmsg);
 
         ClickedCloseBtn();
     }
