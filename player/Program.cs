@@ -17,6 +17,7 @@ public static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        IOSShell.Attach();
         Scenes.Register();
         Host.LoadSceneNow("LandScene");
         Host.RunFrames(5);
