@@ -256,9 +256,9 @@ public static class Program
         Text text = g.GetComponent<Text>();
         if (text != null) sb.Append(" \"").Append(text.text.Replace("\n", "\\n")).Append('"');
         Image img = g.GetComponent<Image>();
-        if (img != null && img.fillAmount < 1f) sb.Append(" fill=").Append(img.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));
+        if (img != null && img.fillAmount < 1f) sb.Append(" fillAmount=").Append(img.fillAmount.ToString("0.###", CultureInfo.InvariantCulture));
         Toggle tg = g.GetComponent<Toggle>();
-        if (tg != null) sb.Append(tg.isOn ? " [on]" : " [off]");
+        if (tg != null) sb.Append(tg.isOn ? " isOn=true" : " isOn=false");
         InputField input = g.GetComponent<InputField>();
         if (input != null) sb.Append(" input=\"").Append(input.text).Append('"');
         Button btn = g.GetComponent<Button>();

@@ -168,7 +168,7 @@ public static class Scenes
 			pa._StartImg.Add(star);
 		}
 		pa._GradeSprite = new List<Sprite>();
-		for (int i = 1; i <= 10; i++)
+		for (int i = 1; i <= 3; i++)
 		{
 			pa._GradeSprite.Add(Resources.Load<Sprite>("Badge/Grade/" + i));
 		}

@@ -10,7 +10,6 @@ namespace UnityEngine
 
         public FieldType GetStatic<FieldType>(string fieldName)
         {
-            Debug.Log("Android " + className + "." + fieldName);
             if (typeof(FieldType) == typeof(AndroidJavaObject) && fieldName == "currentActivity")
                 return (FieldType)(object)new AndroidJavaObject("currentActivity");
             return default;

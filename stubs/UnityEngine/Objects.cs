@@ -50,6 +50,7 @@ namespace UnityEngine
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
     }
 
@@ -156,6 +157,18 @@ namespace UnityEngine
             var r = new List<T>();
             foreach (var c in comps) if (c is T t && !c.destroyed) r.Add(t);
             return r.ToArray();
+        }
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        {
+            var r = new List<T>();
+            Collect(r, includeInactive);
+            return r.ToArray();
+        }
+        void Collect<T>(List<T> r, bool all)
+        {
+            if (!all && !activeInHierarchy) return;
+            r.AddRange(GetComponents<T>());
+            foreach (var ch in tr.children) ch.go.Collect(r, all);
         }
         public T GetComponentInChildren<T>()
         {
