@@ -178,6 +178,7 @@ public class ShopTests : GameTest
 		PlaneSD plane = Save.GetPlaneItemDataWithID(10100);
 		Assert.Equal(2, plane.Grade);
 		Assert.Equal(160, plane.Attr[0]);
+		Assert.Equal(150, ConfigData.GetInstance().GetShopPlaneItemDataWithID(10100).Attr[0]);
 		Assert.Equal(0, Has(10001));
 		Assert.Equal(1, Save.GetTaskValueWithID(10110).Times);
 		Assert.Equal("2", Txt(Up + "Level"));
@@ -189,6 +190,20 @@ public class ShopTests : GameTest
 		Call(Up.TrimEnd('/'), "ClickBattleBtn");
 		Assert.Equal(10104, Save.GetGameOtherData().NowPlaneID);
 		Assert.True(Open("Canvas/Machine/Plane/fj05(Clone)"));
+	}
+
+	[Fact]
+	public void ArrowsGoToTheNextAndPreviousOwnedPlane()
+	{
+		Boot();
+		Save.AddPlane(10101);
+		Save.AddPlane(10104);
+		Call("Canvas", "ClickLevelUpPlaneBtn");
+		Call(Up.TrimEnd('/'), "ClickedNext");
+		Assert.Equal("Swift", Txt(Up + "Name"));
+		Call(Up.TrimEnd('/'), "ClickedPreviousBtn");
+		Call(Up.TrimEnd('/'), "ClickedPreviousBtn");
+		Assert.Equal("Stinger", Txt(Up + "Name"));
 	}
 
 	[Fact]
