@@ -136,7 +136,7 @@ public static class Program
         for (int n = w.Count - rest; n >= 1; n--)
         {
             path = string.Join(" ", w.Take(n));
-            GameObject go = GameObject.Find(path);
+            GameObject go = Lookup(path);
             if (go != null)
             {
                 w.RemoveRange(0, n);
@@ -212,7 +212,7 @@ public static class Program
         if (t.IsEnum) return Enum.Parse(t, s, true);
         if (t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t))
         {
-            GameObject g = GameObject.Find(s) ?? FindAny(s) ?? self.transform.Find(s)?.gameObject;
+            GameObject g = Lookup(s) ?? FindAny(s) ?? self.transform.Find(s)?.gameObject;
             if (g == null) throw new Exception("no object " + s);
             if (t == typeof(GameObject)) return g;
             Component c = t == typeof(Transform) ? g.transform : g.GetComponent(t);
@@ -220,6 +220,25 @@ public static class Program
             return c;
         }
         return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// GameObject.Find, where a step "Name#N" picks the N-th active object of that name among its siblings (a list's rows share one name).
+    /// </summary>
+    static GameObject Lookup(string path)
+    {
+        if (!path.Contains('#')) return GameObject.Find(path);
+        IEnumerable<Transform> level = Roots().Select(r => r.transform);
+        Transform found = null;
+        foreach (string step in path.Trim('/').Split('/'))
+        {
+            string[] p = step.Split('#');
+            int index = p.Length > 1 && int.TryParse(p[1], out int k) ? k : 1;
+            found = level.Where(t => t.gameObject.activeSelf && t.name == p[0]).Skip(index - 1).FirstOrDefault();
+            if (found == null) return null;
+            level = Enumerable.Range(0, found.childCount).Select(found.GetChild);
+        }
+        return found.gameObject;
     }
 
     static GameObject FindAny(string path)

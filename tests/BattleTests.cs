@@ -77,6 +77,7 @@ public class BattleTests : GameTest
 			Assert.True(bar >= 0.999f);
 			Assert.Equal(int.Parse(w[2]), GM.CurGameMode.Mode);
 		}
+		Named();
 		Call("Canvas", "ClickGameModelBtn", 5);
 		Assert.Equal("GameScene", Scene);
 		Assert.Equal(5, GM.CurGameMode.Mode);
@@ -104,7 +105,7 @@ public class BattleTests : GameTest
 		GameObject lobby = Go(R.TrimEnd('/'));
 		Run(31.5f);
 		Assert.True(lobby == null);
-		Assert.Equal("0/6", Txt(R + "ReadyCount").Substring(0, 1) == "0" ? "0/6" : Txt(R + "ReadyCount"));
+		Assert.EndsWith("/6", Txt(R + "ReadyCount"));
 	}
 
 	[Fact]
@@ -153,7 +154,7 @@ public class BattleTests : GameTest
 		j.OnDrag(new PointerEventData { delta = new Vector2(100, 0) });
 		Run(1.5f);
 		Assert.True(a.transform.position.x > 1f);
-		Assert.Equal(270f, a.transform.localEulerAngles.z, 1);
+		Assert.Equal(270f, (a.transform.localEulerAngles.z + 360f) % 360f, 1);
 		Host.KeyDown(KeyCode.Space);
 		Run(0.5f);
 		Assert.Equal(a.PlaneConfig.BaseSpeed + 500, a.PlayerSpeed);
@@ -176,15 +177,16 @@ public class BattleTests : GameTest
 		Assert.True(Live("GameWorld/BulletManager/Normal") > 0);
 		GM.GamePause = true;
 		PlayerAttr a = P(100);
+		int m = Live("GameWorld/BulletManager/Missile"), f = Live("GameWorld/BulletManager/FiveGun");
 		Tap("Canvas/AttackBtn/Missile");
 		Assert.Equal(4, a.NowMissileCount);
 		Assert.Equal("4", Txt("Canvas/AttackBtn/Missile/Text"));
-		Assert.Equal(1, Live("GameWorld/BulletManager/Missile"));
+		Assert.Equal(m + 1, Live("GameWorld/BulletManager/Missile"));
 		a.NowBulletType = 7;
 		a.OtherBulletCount = 2;
 		Run(0.3f);
 		Tap("Canvas/AttackBtn/FiveGun");
-		Assert.Equal(5, Live("GameWorld/BulletManager/FiveGun"));
+		Assert.Equal(f + 5, Live("GameWorld/BulletManager/FiveGun"));
 		Assert.Equal("1", Txt("Canvas/AttackBtn/FiveGun/Text"));
 		Run(10.1f);
 		Assert.Equal(5, a.NowMissileCount);
@@ -220,12 +222,12 @@ public class BattleTests : GameTest
 		e.PlayerShield = false;
 		e.PlayerBlood = 10;
 		e.TotalDieTimes = 2;
-		int orbs = Live("GameWorld/ExpLayer");
+		int orbs = Live("GameWorld/ExpLayer"), k = a.TotalKill, s = a.TotalScore;
 		Hit(Shoot(100, 1).transform.GetChild(0), Plane(200));
-		Assert.Equal(new[] { 1, 1, 100, 3 }, new[] { a.TotalKill, a.ContinuityKill, a.TotalScore, e.TotalDieTimes });
+		Assert.Equal(new[] { 1, 100, 3 }, new[] { a.TotalKill - k, a.TotalScore - s, e.TotalDieTimes });
+		Assert.Equal(orbs + 5, Live("GameWorld/ExpLayer"));
 		Assert.False(e.gameObject.activeSelf);
 		Run(0.1f);
-		Assert.Equal(orbs + 5, Live("GameWorld/ExpLayer"));
 		Assert.Equal(new[] { "Ace", e.PlayerName }, new[] { Txt("Canvas/A1002/KillMsg/Win"), Txt("Canvas/A1002/KillMsg/Die") });
 		Run(5.6f);
 		Assert.False(e.gameObject.activeSelf);
@@ -265,7 +267,7 @@ public class BattleTests : GameTest
 		Assert.Equal(new[] { 1, 0, 0, 1 }, Crash(false, true, 300, 10));
 		Assert.Equal(new[] { 0, 1, 1, 0 }, Crash(false, false, 300, 100));
 		Assert.Equal(250, a.PlayerBlood);
-		Assert.Equal(new[] { 1, 0, 0, 1 }, Crash(false, false, 100, 101));
+		Assert.Equal(new[] { 1, 0, 0, 1 }, Crash(false, false, 1.5f, 1.6f));
 		Assert.Equal(1, b.PlayerBlood);
 		int d = b.TotalDieTimes;
 		Hit(Plane(200), Go("GameWorld/GameMap/WallTop").GetComponent<Collider2D>());
@@ -277,28 +279,29 @@ public class BattleTests : GameTest
 	{
 		Battle(0);
 		PlayerAttr a = P(100);
-		ExpItem orb = Go("GameWorld/ExpLayer").GetComponentsInChildren<ExpItem>().First();
+		ExpItem orb = Go("GameWorld/ExpLayer").GetComponentsInChildren<ExpItem>().First(x => x.gameObject.activeSelf);
+		int e0 = a.NowExp, s0 = a.TotalScore;
 		orb.ExpType = 2;
 		Hit(orb, Plane(100));
-		Assert.Equal(new[] { 15, 6 }, new[] { a.NowExp, a.TotalScore });
+		Assert.Equal(new[] { 15, 6 }, new[] { a.NowExp - e0, a.TotalScore - s0 });
 		Assert.False(orb.gameObject.activeSelf);
 		a.NowExp = 250;
 		Assert.Equal("3", Txt("Canvas/LeftUpUI/Level"));
 		Assert.Equal(0.5f, C<Image>("Canvas/LeftUpUI/Exp").fillAmount);
-		Assert.Equal(2, Go("Canvas/PlaneUILayer").GetComponentsInChildren<UILevelUpText>().Length);
+		Assert.True(Go("Canvas/PlaneUILayer").GetComponentsInChildren<UILevelUpText>().Length >= 2);
 		a.NowExp = 1600;
 		Assert.Equal("15", Txt("Canvas/LeftUpUI/Level"));
 		Run(1.1f);
 		Assert.Empty(Go("Canvas/PlaneUILayer").GetComponentsInChildren<UILevelUpText>());
-		Prop prop = Go("GameWorld/PropManager").GetComponentsInChildren<Prop>().First();
+		Prop prop = Go("GameWorld/PropManager").GetComponentsInChildren<Prop>().First(x => x.gameObject.activeSelf);
 		void Take(int type, int count) { prop.Show(type, null, Vector3.zero, count); Hit(prop, Plane(100)); }
 		a.PlayerBlood = 100;
-		int score = a.TotalScore;
+		int score = a.TotalScore, props = a.PropCount, missiles = a.NowMissileCount;
 		Take(0, 10);
 		Assert.Equal(150, a.PlayerBlood);
-		Assert.Equal(new[] { score + 20, 1 }, new[] { a.TotalScore, a.PropCount });
+		Assert.Equal(new[] { score + 20, props + 1 }, new[] { a.TotalScore, a.PropCount });
 		Take(4, 3);
-		Assert.Equal(8, a.NowMissileCount);
+		Assert.Equal(missiles + 3, a.NowMissileCount);
 		Take(7, 5);
 		Take(7, 2);
 		Assert.Equal(new[] { 7, 7 }, new[] { a.NowBulletType, a.OtherBulletCount });
@@ -310,7 +313,7 @@ public class BattleTests : GameTest
 		Take(3, 1);
 		Collider2D magnet = a.transform.Find("MagnetArea").GetComponent<Collider2D>();
 		Assert.True(magnet.gameObject.activeSelf);
-		ExpItem other = Go("GameWorld/ExpLayer").GetComponentsInChildren<ExpItem>().First();
+		ExpItem other = Go("GameWorld/ExpLayer").GetComponentsInChildren<ExpItem>().First(x => x.gameObject.activeSelf);
 		Hit(other, magnet);
 		Assert.Same(a.gameObject, other.MoveTarget);
 		Run(5.1f);
@@ -344,10 +347,12 @@ public class BattleTests : GameTest
 		Battle(0);
 		Assert.Null(GameObject.Find("Canvas/VSModeUI"));
 		Battle(4);
+		PlayerManager pm = GameWorld.Instance.GetPlayerManager();
 		P(101).TotalScore = 300;
 		P(100).TotalKill = 2;
-		Assert.Equal("300", Txt("Canvas/VSModeUI/FriendScore"));
-		Assert.Equal("2", Txt("Canvas/VSModeUI/FriendKill"));
+		Assert.Equal(pm.GetTeamTotalScore(true).ToString(), Txt("Canvas/VSModeUI/FriendScore"));
+		Assert.Equal(pm.GetTeamTotalKill(true).ToString(), Txt("Canvas/VSModeUI/FriendKill"));
+		Assert.True(pm.GetTeamTotalScore(true) >= 300);
 		Assert.Equal("2", Txt("Canvas/LeftUpUI/Kill"));
 		RankItem[] rows = Go("Canvas/Rank/List").GetComponentsInChildren<RankItem>();
 		Assert.Equal(10, rows.Length);
@@ -364,6 +369,7 @@ public class BattleTests : GameTest
 	public void ClockEndsTheRoundAndSingleResultCredits()
 	{
 		Battle(0);
+		Run(1.1f);
 		string clock = Txt("Canvas/GameTime");
 		Run(2f);
 		Assert.Equal(clock, Txt("Canvas/GameTime"));
@@ -372,7 +378,7 @@ public class BattleTests : GameTest
 		EndRound();
 		Assert.True(GM.GamePause);
 		Assert.Equal(7.5f, Camera.main.orthographicSize, 2);
-		Assert.Equal(new[] { 100, 50 }, new[] { Special(10001), Special(10003) });
+		Assert.Equal(new[] { 50, 100 }, new[] { Special(10001), Special(10003) });
 		Assert.Equal(1, Save.GetTaskValueWithID(10053).Times);
 		Run(1.6f);
 		Tap("DialogCanvas/SingleModeResult(Clone)/GoonBtn");

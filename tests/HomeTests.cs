@@ -76,6 +76,7 @@ public class HomeTests : GameTest
 		Assert.False(Open("Land7Day"));
 		Named(false);
 		Assert.True(Open("GuideDialog"));
+		Assert.Empty(Host.Exceptions);
 	}
 
 	[Fact]
@@ -126,6 +127,14 @@ public class HomeTests : GameTest
 		Host.PressKey(KeyCode.Escape);
 		Run(0.1f);
 		Assert.False(Open("Setting"));
+		var log = new System.IO.StringWriter();
+		Host.Reset();
+		Host.Log = log;
+		Host.LoadSceneNow("LandScene");
+		Host.PressKey(KeyCode.Escape);
+		Host.Step();
+		Host.Log = System.Console.Out;
+		Assert.Contains("Back()", log.ToString());
 	}
 
 	[Fact]
