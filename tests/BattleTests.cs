@@ -115,7 +115,7 @@ public class BattleTests : GameTest
 		for (int m = 0; m < 7; m++)
 		{
 			Battle(m);
-			PlayerAttr[] all = Go("GameWorld/PlayerManager").GetComponentsInChildren<PlayerAttr>();
+			PlayerAttr[] all = Go("GameWorld/PlayerManager").GetComponentsInChildren<PlayerAttr>(true);
 			Assert.Equal(1 + counts[m][0] + counts[m][1], all.Length);
 			int[] ids = Enumerable.Range(101, counts[m][0]).Concat(Enumerable.Range(200, counts[m][1])).Append(100).OrderBy(i => i).ToArray();
 			Assert.Equal(ids, all.Select(a => a.PlayerID).OrderBy(i => i));
@@ -149,6 +149,7 @@ public class BattleTests : GameTest
 		Battle(0, still: false);
 		PlayerAttr a = P(100);
 		a.transform.position = Vector3.zero;
+		a.PlayerShield = true;
 		Joystick j = C<Joystick>("Canvas/Joystick");
 		j.OnBeginDrag(new PointerEventData());
 		j.OnDrag(new PointerEventData { delta = new Vector2(100, 0) });
@@ -173,6 +174,7 @@ public class BattleTests : GameTest
 	public void PlanesAutoFireSpecialsCostAmmoMissilesRecharge()
 	{
 		Battle(0, still: false);
+		P(100).PlayerShield = true;
 		Run(1f);
 		Assert.True(Live("GameWorld/BulletManager/Normal") > 0);
 		GM.GamePause = true;
@@ -334,6 +336,8 @@ public class BattleTests : GameTest
 		Assert.Equal(-heading, ai.MorenSpeed);
 		P(100).PlayerBlood = 1;
 		Assert.Same(P(100).gameObject, ai.GetTargetPlayer());
+		e.transform.position = Vector3.zero;
+		e.PlayerShield = true;
 		e.NowBulletType = 7;
 		e.OtherBulletCount = 3;
 		GM.GamePause = false;
