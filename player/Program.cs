@@ -282,6 +282,8 @@ public static class Program
         if (input != null) sb.Append(" input=\"").Append(input.text).Append('"');
         Button btn = g.GetComponent<Button>();
         if (btn != null && !btn.interactable) sb.Append(" interactable=false");
+        AudioSource audio = g.GetComponent<AudioSource>();
+        if (audio != null) sb.Append(" clip=").Append(audio.clip?.name).Append(audio.isPlaying ? " playing" : "").Append(" volume=").Append(audio.volume).Append(" last-one-shot=").Append(audio.LastOneShot?.name);
         Console.WriteLine(sb.ToString());
         for (int i = 0; i < g.transform.childCount; i++)
         {

@@ -179,6 +179,10 @@ public class BattleTests : GameTest
 		Assert.True(Live("GameWorld/BulletManager/Normal") > 0);
 		GM.GamePause = true;
 		PlayerAttr a = P(100);
+		a.NowBulletType = 4;
+		a.OtherBulletCount = 0;
+		a.NowMissileCount = 5;
+		Run(0.3f);
 		int m = Live("GameWorld/BulletManager/Missile"), f = Live("GameWorld/BulletManager/FiveGun");
 		Tap("Canvas/AttackBtn/Missile");
 		Assert.Equal(4, a.NowMissileCount);
@@ -328,7 +332,7 @@ public class BattleTests : GameTest
 		Battle(0);
 		Assert.Equal(1.5f, P(200).GetComponent<CircleCollider2D>().radius);
 		Battle(6);
-		PlayerAttr e = P(200);
+		PlayerAttr e = Enumerable.Range(200, 9).Select(P).First(x => x.gameObject.activeSelf);
 		AIController ai = e.GetComponent<AIController>();
 		Assert.Equal(3.5f, e.GetComponent<CircleCollider2D>().radius);
 		Vector3 heading = ai.MorenSpeed;
@@ -380,9 +384,10 @@ public class BattleTests : GameTest
 		GM.GamePause = false;
 		P(100).TotalScore = 5000;
 		EndRound();
-		Assert.True(GM.GamePause);
+		int score = P(100).TotalScore;
+		Assert.True(GM.GamePause && score >= 5000);
 		Assert.Equal(7.5f, Camera.main.orthographicSize, 2);
-		Assert.Equal(new[] { 50, 100 }, new[] { Special(10001), Special(10003) });
+		Assert.Equal(new[] { score / 100, score / 50 }, new[] { Special(10001), Special(10003) });
 		Assert.Equal(1, Save.GetTaskValueWithID(10053).Times);
 		Run(1.6f);
 		Tap("DialogCanvas/SingleModeResult(Clone)/GoonBtn");

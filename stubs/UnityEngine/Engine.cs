@@ -111,7 +111,9 @@ namespace UnityEngine
         public bool isPlaying => playing;
         public void Play() { playing = clip != null; }
         public void Stop() { playing = false; }
-        public void PlayOneShot(AudioClip clip) { }
+        public void PlayOneShot(AudioClip clip) { LastOneShot = clip; }
+        /// <summary>Stand-in only: the last clip played as a one-shot, for the player's show.</summary>
+        public AudioClip LastOneShot { get; private set; }
     }
 
     public class Renderer : Component
