@@ -80,6 +80,13 @@ public class HomeTests : GameTest
 	}
 
 	[Fact]
+	public void UIFitKeepsTheDesignScaleOnADesignSizedScreen()
+	{
+		Boot();
+		Assert.Equal(1f, new GameObject("Fit").AddComponent<UIFit>().transform.localScale.x);
+	}
+
+	[Fact]
 	public void SetNameIgnoresEmptyRefusesShieldedAndSavesGood()
 	{
 		Boot();
