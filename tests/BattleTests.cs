@@ -18,7 +18,8 @@ public class BattleTests : GameTest
 	static GameManange GM => GameManange.GetInstance();
 	static PlayerAttr P(int id) => GameWorld.Instance.GetPlayerManager().FindPlayerAttrWithID(id);
 	static Collider2D Plane(int id) => P(id).transform.Find("Plane").GetComponent<Collider2D>();
-	static int Live(string path) => Go(path).GetComponentsInChildren<Transform>().Count(t => t.parent == Go(path).transform && t.gameObject.activeSelf);
+	static int Live(string path) => Enumerable.Range(0, Go(path).transform.childCount).Count(i => Go(path).transform.GetChild(i).gameObject.activeSelf);
+	static T First<T>(string path) where T : Component => Go(path).GetComponentsInChildren<T>().First(x => x.gameObject.activeSelf);
 	static int Special(int id) => Save.GetSpecialPropDataWithID(id).Count;
 
 	static void Named(bool guideOver = true)
@@ -111,13 +112,12 @@ public class BattleTests : GameTest
 	[Fact]
 	public void RostersFollowTheMode()
 	{
-		int[][] counts = { new[] { 0, 9 }, new[] { 0, 9 }, new[] { 0, 9 }, new[] { 0, 9 }, new[] { 4, 5 }, new[] { 2, 3 }, new[] { 0, 9 } };
+		int[] f = { 0, 0, 0, 0, 4, 2, 0 }, e = { 9, 9, 9, 9, 5, 3, 9 };
 		for (int m = 0; m < 7; m++)
 		{
 			Battle(m);
 			PlayerAttr[] all = Go("GameWorld/PlayerManager").GetComponentsInChildren<PlayerAttr>(true);
-			Assert.Equal(1 + counts[m][0] + counts[m][1], all.Length);
-			int[] ids = Enumerable.Range(101, counts[m][0]).Concat(Enumerable.Range(200, counts[m][1])).Append(100).OrderBy(i => i).ToArray();
+			int[] ids = Enumerable.Range(101, f[m]).Concat(Enumerable.Range(200, e[m])).Append(100).OrderBy(i => i).ToArray();
 			Assert.Equal(ids, all.Select(a => a.PlayerID).OrderBy(i => i));
 			Assert.Equal(all.Length, all.Select(a => a.PlayerName).Distinct().Count());
 			Assert.All(all, a => Assert.Equal(a.PlayerID / 100 == 1, a.IsFriend));
@@ -276,7 +276,7 @@ public class BattleTests : GameTest
 		Assert.Equal(new[] { 1, 0, 0, 1 }, Crash(false, false, 1.5f, 1.6f));
 		Assert.Equal(1, b.PlayerBlood);
 		int d = b.TotalDieTimes;
-		Hit(Plane(200), Go("GameWorld/GameMap/WallTop").GetComponent<Collider2D>());
+		Hit(Plane(200), C<Collider2D>("GameWorld/GameMap/WallTop"));
 		Assert.Equal(d + 1, b.TotalDieTimes);
 	}
 
@@ -285,7 +285,7 @@ public class BattleTests : GameTest
 	{
 		Battle(0);
 		PlayerAttr a = P(100);
-		ExpItem orb = Go("GameWorld/ExpLayer").GetComponentsInChildren<ExpItem>().First(x => x.gameObject.activeSelf);
+		ExpItem orb = First<ExpItem>("GameWorld/ExpLayer");
 		int e0 = a.NowExp, s0 = a.TotalScore;
 		orb.ExpType = 2;
 		Hit(orb, Plane(100));
@@ -299,7 +299,7 @@ public class BattleTests : GameTest
 		Assert.Equal("15", Txt("Canvas/LeftUpUI/Level"));
 		Run(1.1f);
 		Assert.Empty(Go("Canvas/PlaneUILayer").GetComponentsInChildren<UILevelUpText>());
-		Prop prop = Go("GameWorld/PropManager").GetComponentsInChildren<Prop>().First(x => x.gameObject.activeSelf);
+		Prop prop = First<Prop>("GameWorld/PropManager");
 		void Take(int type, int count) { prop.Show(type, null, Vector3.zero, count); Hit(prop, Plane(100)); }
 		a.PlayerBlood = 100;
 		int score = a.TotalScore, props = a.PropCount, missiles = a.NowMissileCount;
@@ -319,7 +319,7 @@ public class BattleTests : GameTest
 		Take(3, 1);
 		Collider2D magnet = a.transform.Find("MagnetArea").GetComponent<Collider2D>();
 		Assert.True(magnet.gameObject.activeSelf);
-		ExpItem other = Go("GameWorld/ExpLayer").GetComponentsInChildren<ExpItem>().First(x => x.gameObject.activeSelf);
+		ExpItem other = First<ExpItem>("GameWorld/ExpLayer");
 		Hit(other, magnet);
 		Assert.Same(a.gameObject, other.MoveTarget);
 		Run(5.1f);
@@ -336,7 +336,7 @@ public class BattleTests : GameTest
 		AIController ai = e.GetComponent<AIController>();
 		Assert.Equal(3.5f, e.GetComponent<CircleCollider2D>().radius);
 		Vector3 heading = ai.MorenSpeed;
-		Hit(ai, Go("GameWorld/GameMap/WallLeft").GetComponent<Collider2D>());
+		Hit(ai, C<Collider2D>("GameWorld/GameMap/WallLeft"));
 		Assert.Equal(-heading, ai.MorenSpeed);
 		P(100).PlayerBlood = 1;
 		Assert.Same(P(100).gameObject, ai.GetTargetPlayer());
