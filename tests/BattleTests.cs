@@ -299,6 +299,8 @@ public class BattleTests : GameTest
 		Assert.Equal("15", Txt("Canvas/LeftUpUI/Level"));
 		Run(1.1f);
 		Assert.Empty(Go("Canvas/PlaneUILayer").GetComponentsInChildren<UILevelUpText>());
+		Assert.InRange(GM.GetPropCount(6), 20, 49);
+		Assert.InRange(GM.GetPropCount(8), 1, 2);
 		Prop prop = First<Prop>("GameWorld/PropManager");
 		void Take(int type, int count) { prop.Show(type, null, Vector3.zero, count); Hit(prop, Plane(100)); }
 		a.PlayerBlood = 100;
@@ -383,12 +385,14 @@ public class BattleTests : GameTest
 		Assert.Equal(clock, Txt("Canvas/GameTime"));
 		GM.GamePause = false;
 		P(100).TotalScore = 5000;
+		P(100).HightContinuityKill = 5;
+		P(100).NowLevel = 5;
 		EndRound();
 		int score = P(100).TotalScore;
 		Assert.True(GM.GamePause && score >= 5000);
 		Assert.Equal(7.5f, Camera.main.orthographicSize, 2);
 		Assert.Equal(new[] { score / 100, score / 50 }, new[] { Special(10001), Special(10003) });
-		Assert.Equal(1, Save.GetTaskValueWithID(10053).Times);
+		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { 10053, 10020, 10120, 10121 }.Select(id => Save.GetTaskValueWithID(id).Times));
 		Run(1.6f);
 		Tap("DialogCanvas/SingleModeResult(Clone)/GoonBtn");
 		Assert.Equal(10, Go("DialogCanvas/ResultSingleRank(Clone)/Image/Content").transform.childCount);
