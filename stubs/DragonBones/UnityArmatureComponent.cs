@@ -6,6 +6,9 @@ namespace DragonBones
 {
 	public class UnityArmatureComponent : MonoBehaviour
 	{
+		/// <summary>The play count that the (blank) animation data gives, used when Play asks for -1; 0 loops.</summary>
+		public int playTimes;
+
 		private Animation _Animation;
 		internal readonly List<ListenerDelegate<EventObject>> _Complete = new List<ListenerDelegate<EventObject>>();
 
@@ -47,6 +50,7 @@ namespace DragonBones
 
 		public AnimationState Play(string animationName = null, int playTimes = -1)
 		{
+			if (playTimes < 0) playTimes = _Owner.playTimes;
 			_Loop = playTimes <= 0;
 			_Left = Length * (_Loop ? 1 : playTimes);
 			isPlaying = true;

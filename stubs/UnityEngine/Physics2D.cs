@@ -91,9 +91,17 @@ namespace UnityEngine
         {
             if (ReferenceEquals(a.go, b.go)) return;
             long k = a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id;
-            if (!tested.Add(k) || !Overlap(a, b)) return;
+            if (!tested.Add(k) || !Overlap(a, b) || OneBody(a.transform, b.transform)) return;
             cur.Add(k);
             if (!prev.Contains(k) || a.fresh || b.fresh) enters.Add((a, b));
+        }
+
+        /// <summary>A collider and the colliders below it in the hierarchy make one body, whose parts do not trigger each other.</summary>
+        static bool OneBody(Transform a, Transform b)
+        {
+            for (Transform t = a.par; t != null; t = t.par) if (ReferenceEquals(t, b)) return true;
+            for (Transform t = b.par; t != null; t = t.par) if (ReferenceEquals(t, a)) return true;
+            return false;
         }
 
         static bool Overlap(Collider2D a, Collider2D b)
