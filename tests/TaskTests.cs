@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Jobs 18-21, 23, 24: daily tasks, achievements, career, mail, supply boxes, leaderboard.</summary>
 public class TaskTests : GameTest
 {
-	const string Bar = "Canvas/GameObject (3)/DownToolsBar/", DT = "DialogCanvas/DailyTasks(Clone)/";
+	const string Bar = "Canvas/GameObject (3)/DownToolsBar/", DT = "DialogCanvas/DailyTasks(Clone)/", Rows = DT + "Image/Scroll View/Viewport/Content", Row = Rows + "/DailyTaskItem(Clone)/";
 
 	static void Tap(string path)
 	{
@@ -40,7 +40,7 @@ public class TaskTests : GameTest
 		Boot();
 		Save.AddTaskValueAndSave(10053, 3);
 		Tap(Bar + "DailyTasksBtn");
-		Transform rows = Go(DT + "Tasks").transform;
+		Transform rows = Go(Rows).transform;
 		System.Func<int, string> title = i => rows.GetChild(i).Find("Title").GetComponent<Text>().text;
 		int n = Cfg.GetDailyTaskList().Count;
 		Assert.Equal(n, rows.childCount);
@@ -48,21 +48,21 @@ public class TaskTests : GameTest
 		Assert.Equal("PVE Practice", title(1));
 		Assert.Equal("0/2", rows.GetChild(2).Find("Value").GetComponent<Text>().text);
 		int gold = Prop(10001);
-		Tap(DT + "Tasks/TaskItem(Clone)/GetBtn");
+		Tap(Row + "GotoBtn/GetBtn");
 		Assert.Equal(gold + 200, Prop(10001));
 		Assert.True(Save.GetDailyTaskItemWithID(10000).IsRward);
 		Assert.Equal("PVE Practice", title(0));
 		Assert.Equal("Daily Check-in", title(n - 1));
 		Assert.True(rows.GetChild(n - 1).Find("OverTips").gameObject.activeSelf);
-		Tap(DT + "Tasks/TaskItem(Clone)/GetBtn");
+		Tap(Row + "GotoBtn/GetBtn");
 		Assert.Equal(gold + 500, Prop(10001));
 		Assert.Equal(40, Prop(10004));
 		Assert.Equal(40, Save.GetTaskValueWithID(10001).Times);
 		Assert.Equal("40", Txt(DT + "Today"));
-		Assert.False(On(DT + "Tasks/TaskItem(Clone)/GetBtn"));
+		Assert.False(On(Row + "GotoBtn/GetBtn"));
 		Assert.Equal(Superscript.GetTaskSuperscript(), On(Bar + "DailyTasksBtn/Flag"));
 		Assert.Equal("Team Up", title(0));
-		Tap(DT + "Tasks/TaskItem(Clone)/GotoBtn");
+		Tap(Row + "GotoBtn");
 		Assert.True(On("DialogCanvas/PVP(Clone)"));
 		Assert.Empty(Host.Exceptions);
 	}
