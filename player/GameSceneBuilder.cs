@@ -5,34 +5,15 @@ using System.Reflection;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using static Scenes;
 
 public static class GameSceneBuilder
 {
 	const float MapW = 40f, MapH = 40f;
-	static readonly List<Component> _Made = new List<Component>();
 
 	public static void Register()
 	{
 		Host.RegisterScene("GameScene", Build);
-	}
-
-	static GameObject Obj(string name, Transform parent, params Type[] types)
-	{
-		GameObject go = new GameObject(name);
-		if (parent != null)
-		{
-			go.transform.SetParent(parent, false);
-		}
-		foreach (Type t in types)
-		{
-			_Made.Add(go.AddComponent(t));
-		}
-		return go;
-	}
-
-	static T Add<T>(string name, Transform parent) where T : Component
-	{
-		return Obj(name, parent, typeof(T)).GetComponent<T>();
 	}
 
 	static GameObject Txt(string name, Transform parent, string text = "")
@@ -47,13 +28,6 @@ public static class GameSceneBuilder
 		Image i = Add<Image>(name, parent);
 		i.fillAmount = fill;
 		return i.gameObject;
-	}
-
-	static GameObject Btn(string name, Transform parent, UnityAction click)
-	{
-		Button b = Add<Button>(name, parent);
-		b.onClick.AddListener(click);
-		return b.gameObject;
 	}
 
 	// A press-and-hold button: BtnHandler's events are serialized private fields, wired as the scene file does.
@@ -219,10 +193,6 @@ public static class GameSceneBuilder
 		GameObject cam = Obj("Main Camera", null, typeof(Camera), typeof(FollowObject));
 		cam.GetComponent<FollowObject>()._TargetTransform = leader.transform;
 
-		foreach (Component c in _Made)
-		{
-			Host.FillBlanks(c);
-		}
-		_Made.Clear();
+		FillMade();
 	}
 }

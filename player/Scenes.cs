@@ -22,7 +22,7 @@ public static class Scenes
 		GameSceneBuilder.Register();
 	}
 
-	static GameObject Obj(string name, Transform parent, params Type[] types)
+	internal static GameObject Obj(string name, Transform parent, params Type[] types)
 	{
 		GameObject go = new GameObject(name);
 		if (parent != null)
@@ -36,7 +36,7 @@ public static class Scenes
 		return go;
 	}
 
-	static T Add<T>(string name, Transform parent) where T : Component
+	internal static T Add<T>(string name, Transform parent) where T : Component
 	{
 		return Obj(name, parent, typeof(T)).GetComponent<T>();
 	}
@@ -56,7 +56,7 @@ public static class Scenes
 		return img;
 	}
 
-	static GameObject Btn(string name, Transform parent, UnityAction click)
+	internal static GameObject Btn(string name, Transform parent, UnityAction click)
 	{
 		Button b = Add<Button>(name, parent);
 		b.onClick.AddListener(click);
@@ -76,13 +76,19 @@ public static class Scenes
 		return go;
 	}
 
-	static void Done(GameObject root)
+	// Fills the unset Unity-object fields of what Obj made with blank placeholders.
+	internal static void FillMade()
 	{
 		foreach (Component c in _Made)
 		{
 			Host.FillBlanks(c);
 		}
 		_Made.Clear();
+	}
+
+	static void Done(GameObject root)
+	{
+		FillMade();
 		root.SetActive(true);
 	}
 
