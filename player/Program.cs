@@ -165,7 +165,7 @@ public static class Program
 
     static KeyCode Key(List<string> w) => (KeyCode)Enum.Parse(typeof(KeyCode), w[0], true);
 
-    static bool Call(GameObject go, string method, List<string> args)
+    public static bool Call(GameObject go, string method, List<string> args)
     {
         bool found = false;
         string why = null;

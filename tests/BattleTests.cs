@@ -12,7 +12,7 @@ public class BattleTests : GameTest
 	const string Modes = "Canvas/GameObject (3)/GameObject (1)/GameObject/";
 	const string Pve = "DialogCanvas/PVE(Clone)/Image/Scroll View/Viewport/Content/";
 
-	static void Tap(string path) => Call(path, "OnPointerClick", new PointerEventData());
+	static void Tap(string path) => Call(path, "OnPointerClick");
 	static string Txt(string path) => C<Text>(path).text;
 	static string Scene => SceneManager.GetActiveScene().name;
 	static GameManange GM => GameManange.GetInstance();
@@ -166,7 +166,7 @@ public class BattleTests : GameTest
 		float e = a.PlayerEnergy;
 		Run(0.5f);
 		Assert.True(a.PlayerEnergy > e);
-		Call("Canvas/BoostBtn", "OnPointerDown", new PointerEventData());
+		Call("Canvas/BoostBtn", "OnPointerDown");
 		Assert.Equal(a.PlaneConfig.BaseSpeed + 500, a.PlayerSpeed);
 	}
 

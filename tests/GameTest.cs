@@ -1,4 +1,6 @@
 using System;
+using System.Globalization;
+using System.Linq;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
@@ -56,19 +58,11 @@ public abstract class GameTest
 	}
 
 	/// <summary>
-	/// What the player's call command does: the method on every component of the object that has it, then a few frames.
+	/// The player's call command (a tap where the method is OnPointerClick), then a few frames.
 	/// </summary>
 	protected static void Call(string path, string method, params object[] args)
 	{
-		bool found = false;
-		foreach (var c in Go(path).GetComponents<Component>())
-		{
-			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Array.ConvertAll(args, a => a.GetType()), null);
-			if (m == null) continue;
-			m.Invoke(c, args);
-			found = true;
-		}
-		Assert.True(found, path + " has no " + method);
+		Program.Call(Go(path), method, args.Select(a => Convert.ToString(a, CultureInfo.InvariantCulture)).ToList());
 		Run(0.1f);
 	}
 

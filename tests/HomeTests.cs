@@ -12,7 +12,7 @@ public class HomeTests : GameTest
 
 	static void Tap(string path)
 	{
-		Call(path, "OnPointerClick", new PointerEventData());
+		Call(path, "OnPointerClick");
 	}
 
 	static bool Open(string dialog)

@@ -11,7 +11,7 @@ public class TaskTests : GameTest
 
 	static void Tap(string path)
 	{
-		Call(path, "OnPointerClick", new PointerEventData());
+		Call(path, "OnPointerClick");
 	}
 
 	static bool On(string path)
