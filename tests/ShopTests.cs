@@ -89,6 +89,7 @@ public class ShopTests : GameTest
 	[Fact]
 	public void Job13_LuckyDrawSpinsOnceOrFiveTimes()
 	{
+		Random.InitState(1);
 		Boot();
 		Give(10002, 60);
 		Give(10000, 270);
