@@ -167,6 +167,7 @@ public static class Program
 
     public static bool Call(GameObject go, string method, List<string> args)
     {
+        if (go.GetComponent<Platform>() != null) throw new Exception(go.name + " takes the shell's callbacks, not taps");
         bool found = false;
         string why = null;
         foreach (Component c in go.GetComponents<Component>())
