@@ -35,10 +35,14 @@ public class SaveTests : GameTest
 		Boot();
 		Save.GetLand7Day().IsReward = true;
 		Save.AddTaskValueAndSave(10090, 5);
+		Save.ResetDailyTaskAndSave(10053, true);
+		Save.ResetDailyTaskBoxAndSave(1, true);
 		Save.GetGameOtherData().Day = DateTime.Now.DayOfYear % 365 + 1;
 		Run(1.5f);
 		Assert.False(Save.GetLand7Day().IsReward);
 		Assert.Equal(0, Save.GetTaskValueWithID(10090).Times);
+		Assert.False(Save.GetDailyTaskItemWithID(10053).IsRward);
+		Assert.False(Save.GetDailyTaskBoxWithIndex(1).IsReward);
 		Boot(keepSave: true);
 		Assert.Equal(DateTime.Now.DayOfYear, Save.GetGameOtherData().Day);
 		Assert.Equal(0, Save.GetTaskValueWithID(10090).Times);

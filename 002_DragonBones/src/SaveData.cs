@@ -132,7 +132,15 @@ public class SaveData
         ResetSpecialPropData(10007, 0);
         ResetSpecialPropData(10004, 0);
 
-        ResetDailyTaskAndSave(10000, false);
+        foreach (DailyTaskDataCD item in ConfigData.GetInstance().GetDailyTaskList())
+        {
+            ResetDailyTaskAndSave(item.ID, false);
+        }
+
+        for (int i = 1; i <= 5; i++)
+        {
+            ResetDailyTaskBoxAndSave(i, false);
+        }
 
         // Task 10000 restarts at 1, not 0, unlike the other daily tasks.
         ResetTaskValue(10000, 1);
