@@ -134,8 +134,9 @@ public class SaveData
 
         foreach (DailyTaskDataCD item in ConfigData.GetInstance().GetDailyTaskList())
         {
-            ResetDailyTaskAndSave(item.ID, false);
+            GetDailyTaskItemWithID(item.ID).IsRward = false;
         }
+        SaveDailyTask();
 
         for (int i = 1; i <= 5; i++)
         {
