@@ -194,6 +194,19 @@ public class TaskTests : GameTest
 		Assert.Equal(3, Save.GetEmailItemData(2).Stutas);
 		Assert.Equal(3, Save.GetEmailItemData(3).Stutas);
 		Assert.Equal(0, Save.GetEmailItemData(1).Stutas);
+		Assert.Equal(1, list.childCount);
+		Assert.Equal(Cfg.GetEmailData().Count - flag1 - 1, Go(E + "Pages/Page2(Clone)/List").transform.childCount);
+		gems = Prop(10000);
+		int medals = Prop(10002);
+		Tap(E + "QuickGetBtn");
+		Tap(E + "QuickGetBtn");
+		Assert.Equal(gems + 50, Prop(10000));
+		Assert.Equal(medals + 130, Prop(10002));
+		Assert.True(Save.GetEmailItemData(4).Reward);
+		Assert.Equal(2, Save.GetEmailItemData(1).Stutas);
+		Boot(true);
+		Tap(Bar + "EmailBtn");
+		Assert.Equal(1, Go(E + "Pages/Page1(Clone)/List").transform.childCount);
 		Assert.Empty(Host.Exceptions);
 	}
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
 /// Mail screen with two tabs. The tab badges refresh on event 7.
@@ -30,8 +31,8 @@ public class UIEmail : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Sets status 3 on mail that has no attachments or whose attachments are claimed. Mail with
-	/// unclaimed attachments keeps its status.
+	/// Sets status 3 (deleted) on mail that has no attachments or whose attachments are claimed,
+	/// saves and posts event 7. Mail with unclaimed attachments keeps its status.
 	/// </summary>
 	public void ClickQuickDelBtn(){
 		var dataCD = ConfigData.GetInstance ().GetEmailData ();
@@ -46,14 +47,35 @@ public class UIEmail : MonoBehaviour {
 				dataSD.Stutas = 3;
 			}
 		}
+		SaveData.GetInstance ().SaveEmailData ();
+		NotificationCenter.GetInstance ().PostDispatchEvent (7u);
 	}
+
+	/// <summary>
+	/// Claims every mail with unclaimed attachments in one reward dialog, as ClickRewardBtn of
+	/// UIEmailContent claims one. With nothing to claim it does nothing.
+	/// </summary>
 
 	public void ClickQuickGetBtn(){
 		var dataCD = ConfigData.GetInstance ().GetEmailData ();
 		if (dataCD == null) {
 			return;
 		}
-
+		List<ObjectData> rewards = new List<ObjectData> ();
+		for (int i = 0; i < dataCD.Count; i++) {
+			EmailItemSD dataSD = SaveData.GetInstance ().GetEmailItemData (dataCD [i].id);
+			if (dataCD [i].content.Reward.Count > 0 && !dataSD.Reward) {
+				rewards.AddRange (dataCD [i].content.Reward);
+				SaveData.GetInstance ().SetEmailStutasFlag (dataCD [i].id, 2);
+				SaveData.GetInstance ().SetEmailRewardFlag (dataCD [i].id, true);
+			}
+		}
+		if (rewards.Count == 0) {
+			return;
+		}
+		UILayer.ShowRewardDialog (rewards);
+		SaveData.GetInstance ().SaveEmailData ();
+		NotificationCenter.GetInstance ().PostDispatchEvent (7u);
 	}
 
 

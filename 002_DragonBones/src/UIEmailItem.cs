@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// One row of the mail list. ItemData must be set before Start. The icon and badge refresh on event
-/// 7.
+/// 7, and the row leaves the list when its mail is deleted (status 3).
 /// </summary>
 public class UIEmailItem : MonoBehaviour {
 
@@ -33,6 +33,10 @@ public class UIEmailItem : MonoBehaviour {
 	}
 
 	void NMT_Update(Notification msg){
+		if (SaveData.GetInstance ().GetEmailItemData (_ItemData.id).Stutas == 3) {
+			GameObject.Destroy (this.gameObject);
+			return;
+		}
 		UpdateIcon (Superscript.GetEmailItemOpenFlag(_ItemData.id));
 		UpdateFlag (Superscript.GetEmailItemSuperscript (_ItemData.id));
 	}

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// One mail tab. It lists only mail whose flag equals _EmailTypeValue, and stays empty when the
-/// data is null.
+/// One mail tab. It lists only mail whose flag equals _EmailTypeValue and that is not deleted
+/// (status 3), and stays empty when the data is null.
 /// </summary>
 public class UIEmailPage : TablePage {
 
@@ -25,7 +25,7 @@ public class UIEmailPage : TablePage {
 		}
 		for (int i = 0; i < datas.Count; i++) {
 			GameObject go = null;
-			if (datas [i].flag == _EmailTypeValue) {
+			if (datas [i].flag == _EmailTypeValue && SaveData.GetInstance ().GetEmailItemData (datas [i].id).Stutas != 3) {
 				go = GameObject.Instantiate (_ItemPrefab, _Content) as GameObject;
 				go.GetComponent<UIEmailItem> ().ItemData = datas [i];
 			}
