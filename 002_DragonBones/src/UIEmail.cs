@@ -55,7 +55,6 @@ public class UIEmail : MonoBehaviour {
 	/// Claims every mail with unclaimed attachments in one reward dialog, as ClickRewardBtn of
 	/// UIEmailContent claims one. With nothing to claim it does nothing.
 	/// </summary>
-
 	public void ClickQuickGetBtn(){
 		var dataCD = ConfigData.GetInstance ().GetEmailData ();
 		if (dataCD == null) {
