@@ -156,6 +156,11 @@ public class BattleTests : GameTest
 		Run(1.5f);
 		Assert.True(a.transform.position.x > 1f);
 		Assert.Equal(270f, (a.transform.localEulerAngles.z + 360f) % 360f, 1);
+		a.transform.position = Vector3.zero;
+		j.OnDrag(new PointerEventData { delta = new Vector2(-100, 100) });
+		Run(0.5f);
+		Assert.Equal(0f, a.transform.position.x, 3);
+		Assert.True(a.transform.position.y > 0.5f);
 		Host.KeyDown(KeyCode.Space);
 		Run(0.5f);
 		Assert.Equal(a.PlaneConfig.BaseSpeed + 500, a.PlayerSpeed);
@@ -218,6 +223,9 @@ public class BattleTests : GameTest
 		v.PlayerShield = true;
 		Hit(Shoot(200, 1).transform.GetChild(0), Plane(100));
 		Assert.Equal(100, v.PlayerBlood);
+		GameObject[] shots = Enumerable.Range(0, 11).Select(i => Shoot(200, 5)).ToArray();
+		Run(0.1f);
+		Assert.All(shots, s => Assert.True(s.activeSelf));
 	}
 
 	[Fact]
@@ -384,7 +392,7 @@ public class BattleTests : GameTest
 		Run(2f);
 		Assert.Equal(clock, Txt("Canvas/GameTime"));
 		GM.GamePause = false;
-		P(100).TotalScore = 5000;
+		P(100).TotalScore = 5500;
 		P(100).HightContinuityKill = 5;
 		P(100).NowLevel = 5;
 		EndRound();
@@ -392,6 +400,7 @@ public class BattleTests : GameTest
 		Assert.True(GM.GamePause && score >= 5000);
 		Assert.Equal(7.5f, Camera.main.orthographicSize, 2);
 		Assert.Equal(new[] { score / 100, score / 50 }, new[] { Special(10001), Special(10003) });
+		Assert.Equal(ConfigData.GetInstance().GetExpFill(Special(10003)), C<Image>("DialogCanvas/SingleModeResult(Clone)/NewExp").fillAmount);
 		Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { 10053, 10020, 10120, 10121 }.Select(id => Save.GetTaskValueWithID(id).Times));
 		Run(1.6f);
 		Tap("DialogCanvas/SingleModeResult(Clone)/GoonBtn");
@@ -405,7 +414,9 @@ public class BattleTests : GameTest
 	{
 		Battle(5, still: false);
 		P(101).TotalScore = 5000;
+		P(100).TotalScore = 2200;
 		EndRound();
+		Assert.Equal(ConfigData.GetInstance().GetExpFill(Special(10003)), C<Image>("DialogCanvas/TeamModeResult(Clone)/NewExp").fillAmount);
 		Run(3f);
 		Go("DialogCanvas/SupplyReward(Clone)");
 		Assert.Equal(1, Save.GetSupplyBoxData()[0].Stutas);
@@ -459,5 +470,12 @@ public class BattleTests : GameTest
 		Tap("DialogCanvas/GuideDialog(Clone)/Layer2/NextBtn");
 		Assert.True(Save.GetGameOtherData().GuideOver);
 		Assert.Null(GameObject.Find("DialogCanvas/GuideDialog(Clone)"));
+		Named(guideOver: false);
+		Save.GetGameOtherData().Guide = 5;
+		UILayer.ShowGuideDialog();
+		Run(0.1f);
+		Tap("Canvas/GameObject (3)/DownToolsBar/Land7DayBtn");
+		Run(1f);
+		Go("DialogCanvas/GuideDialog(Clone)/Layer1/NextBtn");
 	}
 }

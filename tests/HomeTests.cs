@@ -92,7 +92,7 @@ public class HomeTests : GameTest
 		Boot();
 		Tap(Name + "/OkBtn");
 		Assert.True(Open("SetNameDilalog"));
-		C<InputField>(Name + "/InputName").text = "admin1";
+		C<InputField>(Name + "/InputName").text = "Sam admin";
 		Tap(Name + "/OkBtn");
 		Assert.NotNull(Go(Name + "/Tips"));
 		Assert.Null(Save.GetGameOtherData().PlayerName);

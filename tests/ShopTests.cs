@@ -199,12 +199,15 @@ public class ShopTests : GameTest
 		Boot();
 		Save.AddPlane(10101);
 		Save.AddPlane(10104);
+		Save.GetPlaneItemDataWithID(10101).Grade = 7;
 		Call("Canvas", "ClickLevelUpPlaneBtn");
 		Call(Up.TrimEnd('/'), "ClickedNext");
 		Assert.Equal("Swift", Txt(Up + "Name"));
+		Assert.Equal(3, Go(Up + "Cost/Items").GetComponentsInChildren<UIImgText>().Length);
 		Call(Up.TrimEnd('/'), "ClickedPreviousBtn");
 		Call(Up.TrimEnd('/'), "ClickedPreviousBtn");
 		Assert.Equal("Stinger", Txt(Up + "Name"));
+		Assert.Single(Go(Up + "Cost/Items").GetComponentsInChildren<UIImgText>());
 	}
 
 	[Fact]

@@ -163,6 +163,12 @@ public class TaskTests : GameTest
 		Assert.False(On(K + "DayTask1/GetBtn"));
 		Tap(K + "DayTask2/GotoBtn");
 		Assert.True(On("DialogCanvas/PVP(Clone)"));
+		Save.GetCareerData().Level = 4;
+		Save.AddSpecialPropAndSave(10003, 300);
+		Tap(K + "MainTask/GetBtn");
+		Assert.Equal(3, Go(K + "MainTask/Rewards").GetComponentsInChildren<UIRewardItem>().Length);
+		Tap(K + "MainTask/GetBtn");
+		Assert.Equal(2, Go(K + "MainTask/Rewards").GetComponentsInChildren<UIRewardItem>().Length);
 		Assert.Empty(Host.Exceptions);
 	}
 

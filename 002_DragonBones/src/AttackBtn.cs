@@ -42,12 +42,14 @@ public class AttackBtn : MonoBehaviour {
             _OldBtn.transform.DOKill();
             _OldBtn.GetComponent<Button>().interactable = false;
             _OldBtn.GetComponent<CanvasGroup>().DOFade(0.0f, 0.25f);
+            // Kept in a local, so a second switch within the tween still parks this button.
+            GameObject oldBtn = _OldBtn;
             _OldBtn.transform.DOLocalMoveY(160.0f, 0.25f).OnComplete(delegate () 
             {
                 // The old button is parked below at -160 with full alpha, ready to slide up from
                 // there next time.
-                _OldBtn.transform.localPosition = new Vector3(0.0f, -160.0f, 0.0f);
-                _OldBtn.GetComponent<CanvasGroup>().alpha = 1.0f;
+                oldBtn.transform.localPosition = new Vector3(0.0f, -160.0f, 0.0f);
+                oldBtn.GetComponent<CanvasGroup>().alpha = 1.0f;
             });
             _NowBtn.GetComponent<CanvasGroup>().DOFade(1.0f, 0.25f);
             _NowBtn.transform.DOLocalMoveY(0.0f, 0.25f).OnComplete(delegate ()

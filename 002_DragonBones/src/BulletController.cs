@@ -4,8 +4,9 @@ public class BulletController : MonoBehaviour {
     private Vector3 _TargetPos;
     private GameObject _Bullet;
     private BulletAttr _BulletAttr = new BulletAttr();
-	// Use this for initialization
-	void Start () {
+	// Use this for initialization. Awake runs inside Instantiate, so a bullet shown at once
+	// by a growing pool stays shown.
+	void Awake () {
         this.gameObject.SetActive(false);
 	}
     public void SetNalmalBulletType(string name)

@@ -37,6 +37,14 @@ public class LeaderController : PlayerController{
         UpdateRotation(_Joystick.GetPosition());
         UpdatePosition(_Joystick.GetPosition());
         UpdatePlayerUIScale();
+    }
+
+    // Key presses and releases last one frame, and a frame may run no fixed step, so they are
+    // read here.
+    private void Update()
+    {
+        if (GameManange.GetInstance().GamePause)
+            return;
         KeyUpdate();
     }
 

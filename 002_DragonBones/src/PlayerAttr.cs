@@ -350,7 +350,8 @@ public class PlayerAttr : MonoBehaviour {
                 trans.gameObject.SetActive(_IsMagnet);
                 if (_IsMagnet) {
                     // A magnet lasts 5 seconds and then turns itself off. It only works if a
-                    // MagnetArea child exists.
+                    // MagnetArea child exists. An earlier magnet's timer is stopped first.
+                    StopAllCoroutines();
                     StartCoroutine(ClearMagnet());
 
                 }

@@ -185,7 +185,7 @@ public class PlayerController : MonoBehaviour {
 		if (GameManange.GetInstance ().GamePause) {
 			return;
 		}
-		if (pos.x != 0 && pos.y != 0) {
+		if (pos.x != 0 || pos.y != 0) {
 			MorenSpeed = pos;
 		}
 		PlayerAttr playerAttr = this.gameObject.GetComponent<PlayerAttr> ();

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 /// <summary>
 /// Rebuilds the leaderboard from the player objects; rows are reused by position and only created
-/// when more are needed, never removed.
+/// when more are needed, never removed; rows beyond the players are hidden.
 /// </summary>
 public class RankManager : MonoBehaviour {
     public GameObject _RankItemPrefab;
@@ -32,10 +32,10 @@ public class RankManager : MonoBehaviour {
             if(i< _RankList.childCount)
             {
                 obj = _RankList.GetChild(i).gameObject;
+                obj.SetActive(true);
             }
             else
             {
-                // Extra rows stay in the list after players leave, showing their last values.
                 obj = Instantiate(_RankItemPrefab, _RankList.transform);
             }
             obj.GetComponent<RankItem>().UpdateName(AttrList[i].PlayerName, AttrList[i].PlayerID);
@@ -48,6 +48,11 @@ public class RankManager : MonoBehaviour {
                 tsprite = _OrderList[i];
             }
             obj.GetComponent<RankItem>().UpdateOrder(i, tsprite);
+        }
+        // Extra rows left after players leave are hidden, so they show no last values.
+        for (int i = AttrList.Count; i < _RankList.childCount; i++)
+        {
+            _RankList.GetChild(i).gameObject.SetActive(false);
         }
     }
 

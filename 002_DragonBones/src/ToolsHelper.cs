@@ -83,10 +83,14 @@ public class ToolsHelper
                         }
                         if (i > 0)
                         {
+                            // Too far apart: the search starts again just after this try's first
+                            // letter, so a later occurrence is still found.
                             if ((pos - nowpos) > (filter_deep + 1))
                             {
-                                bfind = false;
-                                break;
+                                nowpos = startpos;
+                                startpos = -1;
+                                i = 0;
+                                continue;
                             }
                         }
 

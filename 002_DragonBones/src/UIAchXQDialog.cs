@@ -8,15 +8,15 @@ public class UIAchXQDialog : MonoBehaviour
     public int AchTaskID
     {
         get { return _AchTaskID; }
-        set { _AchTaskID = value; }
+        set { _AchTaskID = value; Start(); }
     }
 
     public UIAchItemXQ[] _AchItemXQ = new UIAchItemXQ[3];
 
     void Start()
     {
-        // The rows read these values in their own Start to pick their content, so this must run
-        // before theirs.
+        // The rows read these values in their own Start to pick their content. Setting AchTaskID
+        // runs this too, before any Start, so the rows have them whichever Start comes first.
         for (int i = 0; i < _AchItemXQ.Length; i++)
         {
             _AchItemXQ[i].AchTaskID = _AchTaskID;

@@ -119,9 +119,9 @@ public class UICareer : MonoBehaviour
             return;
 
         int progress = SaveData.GetInstance().GetTaskValueWithID(10053).Times;
-        // The title gets the target, then the progress, then the target again. For example, 2 of 5
-        // fills in 5, 2, 5.
-        string _Title = string.Format(_Data.Title1, _Data.DayTimes1, progress, _Data.DayTimes1);
+        // The title gets the target, then the progress capped at the target, then the target
+        // again. For example, 2 of 5 fills in 5, 2, 5, and 7 of 5 fills in 5, 5, 5.
+        string _Title = string.Format(_Data.Title1, _Data.DayTimes1, Mathf.Min(progress, _Data.DayTimes1), _Data.DayTimes1);
 
         _Second[0].Goto = _Data.Goto1;
         _Second[0].UpdateTitle(_Title);
@@ -142,7 +142,7 @@ public class UICareer : MonoBehaviour
         _Second[0].GotoCallBackFunc = TaskGotoCallFunc;
 
         progress = SaveData.GetInstance().GetTaskValueWithID(10052).Times;
-        _Title = string.Format(_Data.Title2, _Data.DayTimes2, progress, _Data.DayTimes2);
+        _Title = string.Format(_Data.Title2, _Data.DayTimes2, Mathf.Min(progress, _Data.DayTimes2), _Data.DayTimes2);
         _Second[1].Goto = _Data.Goto2;
         _Second[1].UpdateTitle(_Title);
         _Second[1].UpdateReward(_Data.Reward2);

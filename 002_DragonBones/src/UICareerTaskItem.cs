@@ -68,9 +68,15 @@ public class UICareerTaskItem : MonoBehaviour
             {
                 
                 var item = _RewardContent.GetChild(i);
+                item.gameObject.SetActive(true);
                 var icon = item.GetComponent<UIRewardItem>();
                 icon.UpdateObjectAttr(list[i].ObjectID, "X" + list[i].Count.ToString());
             }
+        }
+        // Children beyond this list are left from a level with more rewards, so they are hidden.
+        for (int i = list.Count; i < _RewardContent.childCount; i++)
+        {
+            _RewardContent.GetChild(i).gameObject.SetActive(false);
         }
     }
 

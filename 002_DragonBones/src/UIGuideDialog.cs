@@ -369,6 +369,8 @@ public class UIGuideDialog : MonoBehaviour
         // Without this, a second click on the same button would advance the guide again.
         EventTriggerListener.GetListener(go).onPointerClick -= CancelTargetOrder;
         ShowGuideUILayer(-1);
+        // A click within the step's 0.5 s wait must not let that step show its layer later.
+        StopAllCoroutines();
         AddGuideStep();
         StartCoroutine(SetTargetOrder());
     }

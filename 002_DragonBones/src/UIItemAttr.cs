@@ -42,10 +42,11 @@ public class UIItemAttr : MonoBehaviour
 
     void UpdateAttr(int objectid)
     {
-        _ObjectID = objectid;
         ObjectDataCD objectData = ConfigData.GetInstance().GetObjectItemDataWithID(objectid);
-        // An ID with no config entry, including 0, leaves the previous item's details on screen.
+        // An ID with no config entry, including 0, leaves the previous item's details and ID, so
+        // sell and use act on the item shown.
         if (objectData == null) return;
+        _ObjectID = objectid;
 
         UpdateIcon(objectData.Icon);
         UpdateName(objectData.Name);

@@ -123,11 +123,17 @@ public class UIPlaneUp : MonoBehaviour
                         else
                         {
                             item = _ConsumeContent.GetChild(j).gameObject;
+                            item.SetActive(true);
                             item.GetComponent<UIImgText>().UpdateUI(objectData.Icon, _UpDatalist[i].Consume[j].Count);
                         }
 
                     }
 
+                }
+                // Rows beyond this level's costs are left from a costlier level or plane: hidden.
+                for (int j = _UpDatalist[i].Consume.Count; j < _ConsumeContent.childCount; j++)
+                {
+                    _ConsumeContent.GetChild(j).gameObject.SetActive(false);
                 }
             }
         }

@@ -187,7 +187,8 @@ public class UIResultRank : UIResult
         float newfill = ConfigData.GetInstance().GetExpFill(od.Count + exp);
         _Level.text = newlevel.ToString();
 
-        // After a level-up the old fill is hidden because it belongs to the previous level.
+        // After a level-up the old fill is hidden because it belongs to the previous level; the new
+        // fill is shown either way.
         if(oldlevel<newlevel)
         {
             _OldExp.transform.gameObject.SetActive(false);
@@ -196,8 +197,8 @@ public class UIResultRank : UIResult
         {
             _OldExp.transform.gameObject.SetActive(true);
             _OldExp.fillAmount = oldfill;
-            _NewExp.fillAmount = newfill;
         }
+        _NewExp.fillAmount = newfill;
 
         // Saved after both levels are read so the old level reflects the count before this game.
         SaveData.GetInstance().AddSpecialPropAndSave(10003, exp);

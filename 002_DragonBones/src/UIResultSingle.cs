@@ -109,9 +109,9 @@ public class UIResultSingle : MonoBehaviour
 
     private int GetPropCountMaxPlayer()
     {
-        // Ties keep the earlier, higher-placed player; if nobody has props the local ID 100 is
-        // returned.
-        int playerid = 100;
+        // Ties keep the earlier, higher-placed player; if nobody has props it returns -1, which is
+        // no player's ID.
+        int playerid = -1;
         int count = 0;
         for (int i = 0; i < _list.Count; i++)
         {

@@ -115,8 +115,8 @@ public class UIResultTeam : MonoBehaviour {
     }
 
     int GetPropCountMaxPlayer() {
-        // Starts at 100, so if nobody has more than zero props the badge goes to player 100.
-        int propCountMaxPlayerID = 100;
+        // Starts at -1, no player's ID, so if nobody has more than zero props no one gets the badge.
+        int propCountMaxPlayerID = -1;
         int propMax = 0;
         for (int i = 0; i < _list.Count; i++) {
             // Strict comparison means the first player reaching the highest count keeps the badge

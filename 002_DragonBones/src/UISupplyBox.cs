@@ -104,15 +104,15 @@ public class UISupplyBox : MonoBehaviour
             _BoxTimeImg.fillAmount = 1f;
         }
 
-        // Counts down once per tick. Below zero the box is set to status 2, saved, the slot is
-        // rebuilt through Start, and event 10 is posted. Otherwise the coroutine restarts itself
-        // after one second.
+        // Counts down once per tick. Below zero the box is set to status 2, the countdown still
+        // waiting (after a quick open) is stopped, the box saved, the slot rebuilt through Start,
+        // and event 10 is posted. Otherwise the coroutine restarts itself after one second.
         if(--_TimeCount < 0)
         {
             SupplyBoxDataSD data = SaveData.GetInstance().GetSupplyBoxDataWithID(_BoxID);
             data.Stutas = 2;
 
-            StopCoroutine(UpdateTime());
+            StopAllCoroutines();
             SaveData.GetInstance().SaveSupplyBoxData();
             Start();
             NotificationCenter.GetInstance().PostDispatchEvent(10u);
@@ -187,7 +187,7 @@ public class UISupplyBox : MonoBehaviour
         if (gold >= price)
         {
             _TimeCount = 0;
-            UpdateTime();
+            StartCoroutine(UpdateTime());
 
             SaveData.GetInstance().SaveSupplyBoxData();
 

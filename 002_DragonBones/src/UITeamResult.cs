@@ -75,14 +75,15 @@ public class UITeamResult : UIResult {
         int newLevel = ConfigData.GetInstance().GetNowLevel(expData.Count + addCount);
         float newFill = ConfigData.GetInstance().GetExpFill(expData.Count + addCount);
         _Level.text = newLevel.ToString();
-        // On level-up the old bar is hidden since its fill belongs to the previous level.
+        // On level-up the old bar is hidden since its fill belongs to the previous level; the new
+        // bar shows the new level's fill either way.
         if (oldLevel < newLevel) {
             _OldExp.transform.gameObject.SetActive(false);
         }else {
             _OldExp.transform.gameObject.SetActive(true);
             _OldExp.fillAmount = oldFill;
-            _NewExp.fillAmount = newFill;
         }
+        _NewExp.fillAmount = newFill;
 
         SaveData.GetInstance().AddSpecialPropAndSave(10003, addCount);
     }
