@@ -85,7 +85,7 @@ namespace DragonBones
 		Bottom = 8,
 	}
 
-	public interface IAnimateble
+	public interface IAnimatable
 	{
 		WorldClock clock { get; set; }
 
