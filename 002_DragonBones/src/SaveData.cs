@@ -298,7 +298,7 @@ public class SaveData
         ObjectData mObject = GetSpecialPropDataWithID(id);
         mObject.Count += count;
         SaveSpecialPropData();
-        NotificationCenter.GetInstance().PostDispatchEvent(0u);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Currency);
     }
 
     public void SaveSpecialPropData()
@@ -446,8 +446,8 @@ public class SaveData
         TaskDataSD data = GetTaskValueWithID(id);
         data.Times += value;
         SaveTaskData();
-        // Posts event 14 after saving so listeners read the stored value.
-        NotificationCenter.GetInstance().PostDispatchEvent(14u);
+        // Posts NMT_Update_TaskSuperscript after saving so listeners read the stored value.
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_TaskSuperscript);
     }
 
     #endregion

@@ -119,8 +119,8 @@ public class UIBuyPlaneDailog : MonoBehaviour
                     SaveData.GetInstance().SavePackData();
                     NCEventArgs e = new NCEventArgs();
                     e.IntData = _PlaneID;
-                    NotificationCenter.GetInstance().PostDispatchEvent(2u, e);
-                    NotificationCenter.GetInstance().PostDispatchEvent(12u);
+                    NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_ShopPlane, e);
+                    NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_HangerSuperscript);
 
                     ClickColseBtn();
                 }
@@ -157,10 +157,10 @@ public class UIBuyPlaneDailog : MonoBehaviour
 
                         NCEventArgs e = new NCEventArgs();
                         e.IntData = _PlaneID;
-                        // Event 2 carries the plane ID so the matching UIShowPlane opens the
-                        // upgrade dialog and closes itself. Event 12 is posted alongside it.
-                        NotificationCenter.GetInstance().PostDispatchEvent(2u, e);
-                        NotificationCenter.GetInstance().PostDispatchEvent(12u);
+                        // NMT_Update_ShopPlane carries the plane ID so the matching UIShowPlane opens the
+                        // upgrade dialog and closes itself. NMT_Update_HangerSuperscript is posted alongside it.
+                        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_ShopPlane, e);
+                        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_HangerSuperscript);
                         // Destroy takes effect at the end of the frame, so the rest of this method
                         // still runs.
                         ClickColseBtn();
@@ -169,7 +169,7 @@ public class UIBuyPlaneDailog : MonoBehaviour
                     }
                     else
                     {
-                        // Returning here skips events 3 and 4 after the loop.
+                        // Returning here skips NMT_Update_PackAttr and NMT_Update_PackItem after the loop.
                         UILayer.ShowPromptDialog(data.PriceType[i].ObjectID);
                         return;
                     }
@@ -180,8 +180,8 @@ public class UIBuyPlaneDailog : MonoBehaviour
 
         // Posted on every path except a currency shortfall, including when no price type matched
         // the ID.
-        NotificationCenter.GetInstance().PostDispatchEvent(3u);
-        NotificationCenter.GetInstance().PostDispatchEvent(4u);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackAttr);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_PackItem);
 
     }
 

@@ -14,14 +14,14 @@ public class UICurrencyTools : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        // Any post of event 0 refreshes all counts.
-        NotificationCenter.GetInstance().AddEventListener(0u, Test);
+        // Any post of NMT_Update_Currency refreshes all counts.
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_Currency, Test);
 
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener(0u, Test);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_Currency, Test);
     }
 
     // Use this for initialization
@@ -29,7 +29,7 @@ public class UICurrencyTools : MonoBehaviour
     {
         // Posted once so the bar fills on open; this also refreshes every other listener on event
         // 0.
-        NotificationCenter.GetInstance().PostDispatchEvent(0u);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Currency);
     }
 
     private void UpdateCurrency()

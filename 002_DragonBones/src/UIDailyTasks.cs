@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Daily task screen: a task list, five daily activity chests and two weekly chests. It refreshes
-/// on event 14 and posts that same event after every claim.
+/// on NMT_Update_TaskSuperscript and posts that same event after every claim.
 /// </summary>
 public class UIDailyTasks : MonoBehaviour {
 
@@ -31,12 +31,12 @@ public class UIDailyTasks : MonoBehaviour {
 
 
 	void Awake(){
-		// Added here and removed in OnDestroy, so a destroyed screen stops receiving event 14.
-		NotificationCenter.GetInstance ().AddEventListener(14u,NMT_UpdateTaskSuperscript);
+		// Added here and removed in OnDestroy, so a destroyed screen stops receiving NMT_Update_TaskSuperscript.
+		NotificationCenter.GetInstance ().AddEventListener((uint)NotificationMsgType.NMT_Update_TaskSuperscript,NMT_UpdateTaskSuperscript);
 	}
 
 	void OnDestroy(){
-		NotificationCenter.GetInstance ().RemoveEventListener(14u,NMT_UpdateTaskSuperscript);
+		NotificationCenter.GetInstance ().RemoveEventListener((uint)NotificationMsgType.NMT_Update_TaskSuperscript,NMT_UpdateTaskSuperscript);
 	}
 
 	// Use this for initialization
@@ -269,8 +269,8 @@ public class UIDailyTasks : MonoBehaviour {
 			UpdateWeekRewardStutas ();
 		}
 
-		// Lets every event 14 listener, this screen included, refresh its marks.
-		NotificationCenter.GetInstance ().PostDispatchEvent (14u);
+		// Lets every NMT_Update_TaskSuperscript listener, this screen included, refresh its marks.
+		NotificationCenter.GetInstance ().PostDispatchEvent ((uint)NotificationMsgType.NMT_Update_TaskSuperscript);
 	}
 
 
@@ -304,7 +304,7 @@ public class UIDailyTasks : MonoBehaviour {
 		UpdateBoxRewardStutas ();
 		UpdateWeekRewardStutas ();
 
-		NotificationCenter.GetInstance().PostDispatchEvent(14u);
+		NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_TaskSuperscript);
 
 	}
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Mail screen with two tabs. The tab badges refresh on event 7.
+/// Mail screen with two tabs. The tab badges refresh on NMT_Update_EmailSuperscript.
 /// </summary>
 public class UIEmail : MonoBehaviour {
 
@@ -10,11 +10,11 @@ public class UIEmail : MonoBehaviour {
 	public TableView _Table;
 
 	void Awake(){
-		NotificationCenter.GetInstance ().AddEventListener (7u, NMT_Update);
+		NotificationCenter.GetInstance ().AddEventListener ((uint)NotificationMsgType.NMT_Update_EmailSuperscript, NMT_Update);
 	}
 
 	void OnDestroy(){
-		NotificationCenter.GetInstance ().RemoveEventListener (7u, NMT_Update);
+		NotificationCenter.GetInstance ().RemoveEventListener ((uint)NotificationMsgType.NMT_Update_EmailSuperscript, NMT_Update);
 	}
 
 
@@ -32,7 +32,7 @@ public class UIEmail : MonoBehaviour {
 	
 	/// <summary>
 	/// Sets status 3 (deleted) on mail that has no attachments or whose attachments are claimed,
-	/// saves and posts event 7. Mail with unclaimed attachments keeps its status.
+	/// saves and posts NMT_Update_EmailSuperscript. Mail with unclaimed attachments keeps its status.
 	/// </summary>
 	public void ClickQuickDelBtn(){
 		var dataCD = ConfigData.GetInstance ().GetEmailData ();
@@ -48,7 +48,7 @@ public class UIEmail : MonoBehaviour {
 			}
 		}
 		SaveData.GetInstance ().SaveEmailData ();
-		NotificationCenter.GetInstance ().PostDispatchEvent (7u);
+		NotificationCenter.GetInstance ().PostDispatchEvent ((uint)NotificationMsgType.NMT_Update_EmailSuperscript);
 	}
 
 	/// <summary>
@@ -74,7 +74,7 @@ public class UIEmail : MonoBehaviour {
 		}
 		UILayer.ShowRewardDialog (rewards);
 		SaveData.GetInstance ().SaveEmailData ();
-		NotificationCenter.GetInstance ().PostDispatchEvent (7u);
+		NotificationCenter.GetInstance ().PostDispatchEvent ((uint)NotificationMsgType.NMT_Update_EmailSuperscript);
 	}
 
 

@@ -74,12 +74,12 @@ public class UIEmailContent : MonoBehaviour {
 	private void UpdateRewardBtn(){
 		EmailItemSD saveData = SaveData.GetInstance ().GetEmailItemData (_ItemData.id);
 
-		// The first view raises status from below 1 to 1, saves, and posts event 7 so the list
+		// The first view raises status from below 1 to 1, saves, and posts NMT_Update_EmailSuperscript so the list
 		// icon and badges update.
 		if (saveData.Stutas < 1) {
 			SaveData.GetInstance ().SetEmailStutasFlag (_ItemData.id, 1);
 			SaveData.GetInstance ().SaveEmailData ();
-			NotificationCenter.GetInstance ().PostDispatchEvent (7u);
+			NotificationCenter.GetInstance ().PostDispatchEvent ((uint)NotificationMsgType.NMT_Update_EmailSuperscript);
 		}
 
 		// The button is disabled only when status is 2 and the reward flag is also set.
@@ -102,6 +102,6 @@ public class UIEmailContent : MonoBehaviour {
 		
 		UpdateRewardBtn ();
 
-		NotificationCenter.GetInstance ().PostDispatchEvent (7u);
+		NotificationCenter.GetInstance ().PostDispatchEvent ((uint)NotificationMsgType.NMT_Update_EmailSuperscript);
 	}
 }

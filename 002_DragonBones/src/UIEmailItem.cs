@@ -3,8 +3,8 @@ using UnityEngine.UI;
 using System.Collections.Generic;
 
 /// <summary>
-/// One row of the mail list. ItemData must be set before Start. The icon and badge refresh on event
-/// 7, and the row leaves the list when its mail is deleted (status 3).
+/// One row of the mail list. ItemData must be set before Start. The icon and badge refresh on
+/// NMT_Update_EmailSuperscript, and the row leaves the list when its mail is deleted (status 3).
 /// </summary>
 public class UIEmailItem : MonoBehaviour {
 
@@ -25,11 +25,11 @@ public class UIEmailItem : MonoBehaviour {
 	public List<Sprite> _IconSprite = new List<Sprite>();
 
 	void Awake(){
-		NotificationCenter.GetInstance ().AddEventListener(7u,NMT_Update);
+		NotificationCenter.GetInstance ().AddEventListener((uint)NotificationMsgType.NMT_Update_EmailSuperscript,NMT_Update);
 	}
 
 	void OnDestroy(){
-		NotificationCenter.GetInstance ().RemoveEventListener(7u,NMT_Update);
+		NotificationCenter.GetInstance ().RemoveEventListener((uint)NotificationMsgType.NMT_Update_EmailSuperscript,NMT_Update);
 	}
 
 	void NMT_Update(Notification msg){

@@ -113,7 +113,7 @@ public class UILandDay : MonoBehaviour
         Land7DayCD cd = ConfigData.GetInstance().GetLand7DayWithDay(save.Day);
 
         // A second click after claiming grants nothing, but it still saves, refreshes and posts
-        // event 8.
+        // NMT_Update_LandDaySuperscript.
         if (!save.IsReward)
         {
             List<ObjectData> list = new List<ObjectData>();
@@ -132,7 +132,7 @@ public class UILandDay : MonoBehaviour
         UpdateRewardBtnStutas();
         UpdateRewardStutas();
 
-        NotificationCenter.GetInstance().PostDispatchEvent(8u);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_LandDaySuperscript);
     }
 
     public void ClickCloseBtn()

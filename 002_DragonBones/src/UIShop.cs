@@ -6,14 +6,14 @@ public class UIShop : MonoBehaviour
     public TableView _Table;
 
     /// <summary>
-    /// Every time the shop opens, ShopFlag is cleared and saved before notification 9 is posted.
+    /// Every time the shop opens, ShopFlag is cleared and saved before NMT_Update_ShopSuperscript is posted.
     /// </summary>
     private void Start()
     {
         SaveData.GetInstance().GetGameOtherData().ShopFlag = false;
         SaveData.GetInstance().SaveGameOtherData();
 
-        NotificationCenter.GetInstance().PostDispatchEvent(9u);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_ShopSuperscript);
     }
 
     public void ClickBackBtn()

@@ -31,14 +31,14 @@ public class UIShowPlane : MonoBehaviour
     // Use this for initialization
     void Awake()
     {
-        // Listens on event 2, which UIBuyPlaneDailog posts with the bought plane's ID. OnDestroy
+        // Listens on NMT_Update_ShopPlane, which UIBuyPlaneDailog posts with the bought plane's ID. OnDestroy
         // removes the listener so a destroyed page is not called.
-        NotificationCenter.GetInstance().AddEventListener(2u, NMTUpdateUI);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_ShopPlane, NMTUpdateUI);
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener(2u, NMTUpdateUI);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_ShopPlane, NMTUpdateUI);
     }
 
     // Use this for initialization

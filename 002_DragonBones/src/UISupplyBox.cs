@@ -106,7 +106,7 @@ public class UISupplyBox : MonoBehaviour
 
         // Counts down once per tick. Below zero the box is set to status 2, the countdown still
         // waiting (after a quick open) is stopped, the box saved, the slot rebuilt through Start,
-        // and event 10 is posted. Otherwise the coroutine restarts itself after one second.
+        // and NMT_Update_SupplySuperscript is posted. Otherwise the coroutine restarts itself after one second.
         if(--_TimeCount < 0)
         {
             SupplyBoxDataSD data = SaveData.GetInstance().GetSupplyBoxDataWithID(_BoxID);
@@ -115,7 +115,7 @@ public class UISupplyBox : MonoBehaviour
             StopAllCoroutines();
             SaveData.GetInstance().SaveSupplyBoxData();
             Start();
-            NotificationCenter.GetInstance().PostDispatchEvent(10u);
+            NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_SupplySuperscript);
         }
         else
         {
@@ -195,7 +195,7 @@ public class UISupplyBox : MonoBehaviour
             SaveData.GetInstance().AddTaskValueAndSave(10092, price);
             SaveData.GetInstance().AddTaskValueAndSave(10104, 1);
 
-            NotificationCenter.GetInstance().PostDispatchEvent(10u);
+            NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_SupplySuperscript);
         }
         else
         {
@@ -230,6 +230,6 @@ public class UISupplyBox : MonoBehaviour
         Start();
 
         SaveData.GetInstance().AddTaskValueAndSave(10103, 1);
-        NotificationCenter.GetInstance().PostDispatchEvent(10u);
+        NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_SupplySuperscript);
     }
 }
