@@ -18,7 +18,7 @@ public class AttackBtn : MonoBehaviour {
     /// </summary>
     public void UpdateBtn(int playerid, int type, int count)
     {
-        if (playerid != 100)
+        if (playerid != Constants.Player_Self_ID)
         {
             return;
         }

@@ -43,7 +43,7 @@ public class Battery : MonoBehaviour {
         GameObject TargetPlane = transform.parent.parent.gameObject;
         PlayerAttr TargetAttr = TargetPlane.GetComponent<PlayerAttr>();
         // Sounds play only for player 100, so other planes fire silently.
-        if(TargetAttr.PlayerID == 100)
+        if(TargetAttr.PlayerID == Constants.Player_Self_ID)
         {
             AudioController.GetInstance().PlaySound("shot");
         }
@@ -63,7 +63,7 @@ public class Battery : MonoBehaviour {
     {
         GameObject TargetPlane = transform.parent.parent.gameObject;
         PlayerAttr TargetAttr = TargetPlane.GetComponent<PlayerAttr>();
-        if (TargetAttr.PlayerID == 100)
+        if (TargetAttr.PlayerID == Constants.Player_Self_ID)
         {
             AudioController.GetInstance().PlaySound("daodan0");
         }
@@ -76,7 +76,7 @@ public class Battery : MonoBehaviour {
     {
         GameObject TargetPlane = transform.parent.parent.gameObject;
         PlayerAttr TargetAttr = TargetPlane.GetComponent<PlayerAttr>();
-        if (TargetAttr.PlayerID == 100)
+        if (TargetAttr.PlayerID == Constants.Player_Self_ID)
         {
             AudioController.GetInstance().PlaySound("daodan1");
         }
@@ -98,7 +98,7 @@ public class Battery : MonoBehaviour {
     {
         GameObject TargetPlane = transform.parent.parent.gameObject;
         PlayerAttr TargetAttr = TargetPlane.GetComponent<PlayerAttr>();
-        if (TargetAttr.PlayerID == 100)
+        if (TargetAttr.PlayerID == Constants.Player_Self_ID)
         {
             AudioController.GetInstance().PlaySound("jiqiang");
         }
@@ -110,7 +110,7 @@ public class Battery : MonoBehaviour {
     {
         GameObject TargetPlane = transform.parent.parent.gameObject;
         PlayerAttr TargetAttr = TargetPlane.GetComponent<PlayerAttr>();
-        if (TargetAttr.PlayerID == 100)
+        if (TargetAttr.PlayerID == Constants.Player_Self_ID)
         {
             AudioController.GetInstance().PlaySound("sandan");
         }
@@ -129,7 +129,7 @@ public class Battery : MonoBehaviour {
     {
         GameObject TargetPlane = transform.parent.parent.gameObject;
         PlayerAttr TargetAttr = TargetPlane.GetComponent<PlayerAttr>();
-        if (TargetAttr.PlayerID == 100)
+        if (TargetAttr.PlayerID == Constants.Player_Self_ID)
         {
             AudioController.GetInstance().PlaySound("shandian");
         }
@@ -144,7 +144,7 @@ public class Battery : MonoBehaviour {
     /// </summary>
     private int GetBulletIconIndex(PlayerAttr attr)
     {
-        if (attr.PlayerID == 100)
+        if (attr.PlayerID == Constants.Player_Self_ID)
             return 0;
         else if(attr.IsFriend)
             return 1;

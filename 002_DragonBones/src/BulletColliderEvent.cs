@@ -58,7 +58,7 @@ public class BulletColliderEvent : MonoBehaviour {
             // Kill credit needs a known shooter, but the death is still counted without one.
             if(TargetAttr)
             {
-                if(TargetAttr.PlayerID == 100)
+                if(TargetAttr.PlayerID == Constants.Player_Self_ID)
                 {
                     AudioController.GetInstance().PlaySound("Boom");
                 }

@@ -13,7 +13,7 @@ public class EnemyController : AIController {
 
     public override void InitAIPlayer(PlayerAttr attr) {
         // Enemy IDs start at 200 and go up by one for each enemy made in this mode.
-        PlayerTempData tempData = GameManange.GetInstance().GetPlayerTempDataWithID(200+GameManange.GetInstance().CurGameMode.CurEnemyCount, false);
+        PlayerTempData tempData = GameManange.GetInstance().GetPlayerTempDataWithID(Constants.Player_Enemy_ID + GameManange.GetInstance().CurGameMode.CurEnemyCount, false);
         attr.IntPlayerAttr(tempData._ID, tempData._Name, tempData._HeadID, false);
         GameManange.GetInstance().CurGameMode.CurEnemyCount += 1;
 

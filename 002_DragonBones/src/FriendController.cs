@@ -14,7 +14,7 @@ public class FriendController : AIController {
     public override void InitAIPlayer(PlayerAttr attr)
     {
         // Ally IDs start at 101, right after the leader's 100, and go up with the ally count.
-        PlayerTempData tempData = GameManange.GetInstance().GetPlayerTempDataWithID(101 + GameManange.GetInstance().CurGameMode.CurFriendCount,true);
+        PlayerTempData tempData = GameManange.GetInstance().GetPlayerTempDataWithID(Constants.Player_Friend_ID + GameManange.GetInstance().CurGameMode.CurFriendCount,true);
         attr.IntPlayerAttr(tempData._ID, tempData._Name, tempData._HeadID, true);
         GameManange.GetInstance().CurGameMode.CurFriendCount += 1;
     }

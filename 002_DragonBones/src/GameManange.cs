@@ -321,7 +321,7 @@ public class GameManange
         _PlayerTempDataE.Clear();
 
         // The local player is always ID 100 with portrait 0 on the friendly side.
-        AddPlayerTempData(100, SaveData.GetInstance().GetGameOtherData().PlayerName, 0, true);
+        AddPlayerTempData(Constants.Player_Self_ID, SaveData.GetInstance().GetGameOtherData().PlayerName, 0, true);
 
         int friendNum = CurGameMode.FriendCount;
         int enemyNum = CurGameMode.EnemyCount;
@@ -345,14 +345,14 @@ public class GameManange
             // random point in the list.
             string playerName = GetPlayerNameWithIndex(startIndex+ playerNameIndex);
             // Friend IDs start at 101 and enemy IDs at 200.
-            AddPlayerTempData(101 + i, playerName, safe_hardArr[playerNameIndex], true);
+            AddPlayerTempData(Constants.Player_Friend_ID + i, playerName, safe_hardArr[playerNameIndex], true);
             playerNameIndex++;
         }
 
         for (int i = 0; i < enemyNum; ++i)
         {
             string playerName = GetPlayerNameWithIndex(startIndex+ playerNameIndex);
-            AddPlayerTempData(200 + i, playerName, safe_hardArr[playerNameIndex % 10], false);
+            AddPlayerTempData(Constants.Player_Enemy_ID + i, playerName, safe_hardArr[playerNameIndex % 10], false);
             playerNameIndex++;
         }
 

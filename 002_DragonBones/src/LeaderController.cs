@@ -17,7 +17,7 @@ public class LeaderController : PlayerController{
     public override PlayerAttr InitPlayer() {
         // ID 100 marks the human player, and other classes check for it to update the HUD and play
         // sounds.
-        PlayerTempData data = GameManange.GetInstance().GetPlayerTempDataWithID(100, true);
+        PlayerTempData data = GameManange.GetInstance().GetPlayerTempDataWithID(Constants.Player_Self_ID, true);
         PlayerAttr attr = base.InitPlayer();
         attr.IntPlayerAttr(data._ID, data._Name, data._HeadID,true);
         return attr;

@@ -21,7 +21,7 @@ public class PlaneColliderEvent : MonoBehaviour {
         PlayerAttr attr = gameObject.GetComponent<PlaneConfigAttr>().GetPlaneAttr();
         attr.TotalDieTimes += 1;
 
-        if(attr.PlayerID == 100)
+        if(attr.PlayerID == Constants.Player_Self_ID)
         {
 
             //播放爆炸声
@@ -58,7 +58,7 @@ public class PlaneColliderEvent : MonoBehaviour {
             return;
         }
 
-        if (atr.PlayerID == 100 || oatr.PlayerID == 100)
+        if (atr.PlayerID == Constants.Player_Self_ID || oatr.PlayerID == Constants.Player_Self_ID)
         {
 
             //播放爆炸声

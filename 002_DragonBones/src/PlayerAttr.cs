@@ -95,7 +95,7 @@ public class PlayerAttr : MonoBehaviour {
                 nowLeval += 1;
             }
             // NowLevel and the HUD are only updated for the human player.
-            if (_PlayerID == 100) {
+            if (_PlayerID == Constants.Player_Self_ID) {
                 _NowLevel = nowLeval;
                 GameWorld.Instance.GetLeftUI().UpdateLevelText(nowLeval);
                 GameWorld.Instance.GetLeftUI().UpdateLevelExpImg(nowExpValue);
@@ -248,7 +248,7 @@ public class PlayerAttr : MonoBehaviour {
             int team = GameWorld.Instance.GetPlayerManager().GetTeamTotalKill(_IsFriend);
 
             GameWorld.Instance.GetVSModeUI().UpdateTeamKillText(_IsFriend, team);
-            if (_PlayerID == 100) {
+            if (_PlayerID == Constants.Player_Self_ID) {
                 GameWorld.Instance.GetLeftUI().UpdateKillText(_TotalKill);
             }
         }
@@ -274,7 +274,7 @@ public class PlayerAttr : MonoBehaviour {
     {
         get { return _TotalDieTimes; }
         set { _TotalDieTimes = value;
-            if (_PlayerID == 100) {
+            if (_PlayerID == Constants.Player_Self_ID) {
                 GameWorld.Instance.GetLeftUI().UpdateDieText(_TotalDieTimes);
             }
         }

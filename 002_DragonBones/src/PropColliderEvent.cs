@@ -21,7 +21,7 @@ public class PropColliderEvent : MonoBehaviour {
 		switch(prop.Type) {
 			case (int)PropType.PropType_Blood:
 				playerAttr.PlayerBlood += prop.Count * 5f;
-		    if (playerAttr.PlayerID == 100)
+		    if (playerAttr.PlayerID == Constants.Player_Self_ID)
 		    {
 		        AudioController.GetInstance().PlaySound("Prop1");
             }
@@ -29,21 +29,21 @@ public class PropColliderEvent : MonoBehaviour {
 		    break;
 			case (int)PropType.PropType_Energy:
 				playerAttr.PlayerEnergy += prop.Count * 5f;
-			    if (playerAttr.PlayerID == 100)
+			    if (playerAttr.PlayerID == Constants.Player_Self_ID)
 			    {
 			        AudioController.GetInstance().PlaySound("Prop1");
 			    }
 				break;
 			case (int)PropType.PropType_Shield:
 				playerAttr.PlayerShield = true;
-			    if (playerAttr.PlayerID == 100)
+			    if (playerAttr.PlayerID == Constants.Player_Self_ID)
 			    {
 			        AudioController.GetInstance().PlaySound("Prop1");
 			    }
 				break; 
 			case (int)PropType.PropType_Magnet:
 				playerAttr.IsMagnet = true;
-                if (playerAttr.PlayerID == 100)
+                if (playerAttr.PlayerID == Constants.Player_Self_ID)
                 {
                     AudioController.GetInstance().PlaySound("Prop1");
                 }
@@ -51,7 +51,7 @@ public class PropColliderEvent : MonoBehaviour {
 		    case (int)PropType.PropType_Missile:
 				playerAttr.NowBulletType = prop.Type;
 				playerAttr.NowMissileCount += prop.Count;
-		        if (playerAttr.PlayerID == 100)
+		        if (playerAttr.PlayerID == Constants.Player_Self_ID)
 		        {
 		            AudioController.GetInstance().PlaySound("Prop2");
 		        }
@@ -67,7 +67,7 @@ public class PropColliderEvent : MonoBehaviour {
 			} else {
 				playerAttr.OtherBulletCount = prop.Count;
 			}
-	            if (playerAttr.PlayerID == 100)
+	            if (playerAttr.PlayerID == Constants.Player_Self_ID)
 	            {
 	                AudioController.GetInstance().PlaySound("Prop2");
 	            }

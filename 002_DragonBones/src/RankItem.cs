@@ -48,7 +48,7 @@ public class RankItem : MonoBehaviour {
     /// </summary>
     private void UpdateTextColor(GameObject obj,int playerid)
     {
-        if (playerid == 100)
+        if (playerid == Constants.Player_Self_ID)
         {
             obj.GetComponent<Text>().color = Color.red;
         }

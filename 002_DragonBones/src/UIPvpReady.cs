@@ -47,7 +47,7 @@ public class UIPvpReady : MonoBehaviour
             goL.GetComponent<UIPvHeadItem>().SetHead(pLeft._HeadID);
             // ID 100 marks the local player, who is on the left team. That head waits for
             // ClickReadyBtn. If no left player has ID 100, _SelfHead stays null.
-            if (pLeft._ID == 100)
+            if (pLeft._ID == Constants.Player_Self_ID)
             {
                 goL.GetComponent<UIPvHeadItem>().IsAutoReady = false;
                 _SelfHead = goL;

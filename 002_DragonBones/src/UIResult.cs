@@ -109,7 +109,7 @@ public class UIResult : MonoBehaviour
     {
         for (int i = 0; i < _list.Count; i++)
         {
-            if (_list[i].PlayerID == 100)
+            if (_list[i].PlayerID == Constants.Player_Self_ID)
             {
                 return _list[i];
             }
@@ -287,7 +287,7 @@ public class UIResult : MonoBehaviour
         int enemyscore = 0;
         for (int i = 0; i < _list.Count; i++)
         {
-            if (_list[i].IsFriend||_list[i].PlayerID==100)
+            if (_list[i].IsFriend||_list[i].PlayerID==Constants.Player_Self_ID)
             {
                 playscore += _list[i].TotalScore;
             }
@@ -339,7 +339,7 @@ public class UIResult : MonoBehaviour
         int order = 0;
         for (int i = 0; i < _list.Count; i++)
         {
-            if (_list[i].PlayerID == 100)
+            if (_list[i].PlayerID == Constants.Player_Self_ID)
             {
                 order = i;
             }

@@ -127,7 +127,7 @@ public class UIResultSingle : MonoBehaviour
     private bool GetIsSelf(int id)
     {
         bool stutas = false;
-        if(id==100)
+        if(id==Constants.Player_Self_ID)
         {
             stutas = true;
         }

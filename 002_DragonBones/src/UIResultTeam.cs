@@ -45,7 +45,7 @@ public class UIResultTeam : MonoBehaviour {
         for (int i = 0; i < _list.Count; i++) {
             // PlayerID 100 is counted with the friend side even when IsFriend is false, matching
             // GetItemBarIndex.
-            if (_list[i].IsFriend || _list[i].PlayerID == 100) {
+            if (_list[i].IsFriend || _list[i].PlayerID == Constants.Player_Self_ID) {
                 myTeamScore += _list[i].TotalScore;
             } else {
                 targetTeamScore += _list[i].TotalScore;
@@ -135,7 +135,7 @@ public class UIResultTeam : MonoBehaviour {
     /// </summary>
     int GetItemBarIndex(PlayerAttr attr) {
         int index = 0;
-        if (attr.PlayerID == 100) {
+        if (attr.PlayerID == Constants.Player_Self_ID) {
             index = 1;
         } else if (attr.IsFriend) {
             index = 0;
@@ -148,7 +148,7 @@ public class UIResultTeam : MonoBehaviour {
     int GetMVPPlayer(bool isfriend) {
         // Defaults to 100 when no player on that side scores above zero; ties go to the earliest
         // list entry.
-        int MVPID = 100;
+        int MVPID = Constants.Player_Self_ID;
         int socre = 0;
         for (int i = 0; i < _list.Count; i++) {
             if (_list[i].TotalScore > socre && isfriend == _list[i].IsFriend) {

@@ -33,7 +33,7 @@ public class UISingleResult : UIResult {
         int order = 1;
         for (int i = 0; i < _list.Count; i++) {
             PlayerAttr attr = _list[i];
-            if (attr.PlayerID == 100) {
+            if (attr.PlayerID == Constants.Player_Self_ID) {
                 // order is 1-based: list index 2 becomes rank 3, loaded as "result_hz_no_03".
                 order += i;
                 Sprite sprite = new Sprite();
