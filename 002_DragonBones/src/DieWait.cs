@@ -56,17 +56,17 @@ public class DieWait : MonoBehaviour {
     }
     public void ClidedQuitRestart()
     {
-        int amount = SaveData.GetInstance().GetSpecialPropDataWithID(10000).Count;
-        // Reviving at once costs 20 of prop 10000 and adds 20 to task 10092. With fewer, only the
+        int amount = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Gem_ID).Count;
+        // Reviving at once costs 20 gems and adds 20 to TaskID_Day_UseGems. With fewer, only the
         // prompt shows and the countdown keeps running.
         if (amount >= 20)
         {
-            SaveData.GetInstance().AddSpecialPropAndSave(10000, -20);
-            SaveData.GetInstance().AddTaskValueAndSave(10092, 20);
+            SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gem_ID, -20);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems, 20);
         }
         else
         {
-            UILayer.ShowPromptDialog(10000);
+            UILayer.ShowPromptDialog((int)ObjectsID.Objects_Gem_ID);
             return;
         }
         // Deactivating stops the running countdown, so the callback fires only once.

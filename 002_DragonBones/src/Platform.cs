@@ -138,7 +138,7 @@ public class Platform : MonoBehaviour {
 		ShopGemsItemCD itemCD = ConfigData.GetInstance().GetShopGemsItemDataWithCode(result);
 		if(itemCD == null)
 			return;
-		SaveData.GetInstance ().AddSpecialPropAndSave (10000,itemCD.Count);
+		SaveData.GetInstance ().AddSpecialPropAndSave ((int)ObjectsID.Objects_Gem_ID,itemCD.Count);
 		AudioController.GetInstance().PlaySound("RewardBtn");
 		NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Currency);
         int fristPay = SaveData.GetInstance().GetGameOtherData().FristPay;
@@ -161,7 +161,7 @@ public class Platform : MonoBehaviour {
 		string scenename = UnityEngine.SceneManagement.SceneManager.GetActiveScene ().name;
 		if (result.Contains ("OK") && IsVideoReward ) {
 			UILayer.ShowPayResultDialog (10);
-            SaveData.GetInstance().AddSpecialPropAndSave(10000, 10);
+            SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gem_ID, 10);
             AudioController.GetInstance().PlaySound("RewardBtn");
         }
 	}

@@ -29,7 +29,7 @@ public class PlayerManager : MonoBehaviour {
 
 	private void InstantiateAIPlane()
 	{
-		ObjectData gradeItem = SaveData.GetInstance ().GetSpecialPropDataWithID (10003);
+		ObjectData gradeItem = SaveData.GetInstance ().GetSpecialPropDataWithID ((int)ObjectsID.Objects_Exp_ID);
 		int grade = ConfigData.GetInstance ().GetNowLevel (gradeItem.Count);
 		grade = grade / 3;
 		if (grade <= 1) {

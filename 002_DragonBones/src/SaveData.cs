@@ -126,11 +126,11 @@ public class SaveData
         _CareerData.TaskID = 0;
         GetInstance().SaveCareerData();
 
-        // Zeroes special prop counters; 10004 is the daily activity total that GetTaskSuperscript
+        // Zeroes special prop counters; Objects_DayAct_ID is the daily activity total that GetTaskSuperscript
         // compares against box thresholds.
-        ResetSpecialPropData(10006, 0);
-        ResetSpecialPropData(10007, 0);
-        ResetSpecialPropData(10004, 0);
+        ResetSpecialPropData((int)ObjectsID.Objects_ScoreLuck_ID, 0);
+        ResetSpecialPropData((int)ObjectsID.Objects_GemsLuck_ID, 0);
+        ResetSpecialPropData((int)ObjectsID.Objects_DayAct_ID, 0);
 
         foreach (DailyTaskDataCD item in ConfigData.GetInstance().GetDailyTaskList())
         {
@@ -143,44 +143,44 @@ public class SaveData
             ResetDailyTaskBoxAndSave(i, false);
         }
 
-        // Task 10000 restarts at 1, not 0, unlike the other daily tasks.
-        ResetTaskValue(10000, 1);
+        // TaskID_Day_DayLand restarts at 1, not 0, unlike the other daily tasks.
+        ResetTaskValue((int)TaskID.TaskID_Day_DayLand, 1);
 
-        ResetTaskValue(10021, 0);
-        ResetTaskValue(10020, 0);
-        ResetTaskValue(10030, 0);
-        ResetTaskValue(10041, 0);
-        ResetTaskValue(10051, 0);
-        ResetTaskValue(10052, 0);
-        ResetTaskValue(10053, 0);
-        ResetTaskValue(10061, 0);
-        ResetTaskValue(10071, 0);
-        ResetTaskValue(10072, 0);
-        ResetTaskValue(10082, 0);
-        ResetTaskValue(10083, 0);
-        ResetTaskValue(10081, 0);
-        ResetTaskValue(10080, 0);
-        ResetTaskValue(10090, 0);
-        ResetTaskValue(10091, 0);
-        ResetTaskValue(10092, 0);
-        ResetTaskValue(10100, 0);
-        ResetTaskValue(10101, 0);
-        ResetTaskValue(10102, 0);
-        ResetTaskValue(10103, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_One_Kill10Count, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_One_HightKill5Count, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_DLDHight5Count, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_5V5WinCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_3V3WinCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_TeamCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_PVECount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_One_GameGetProp10Count, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_RankTotalCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_RankWinTotalCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_ContinuityWin3Count, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_ContinuityWin5Count, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_ContinuityWinCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_ContinuityHightWinCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_UseGolds, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_UseXunzs, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_UseGems, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_XunzReward, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_GemsReward, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_BuyFuDang, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_OpenSupply, 0);
 
-        ResetTaskValue(10104, 0);
-        ResetTaskValue(10110, 0);
-        ResetTaskValue(10120, 0);
-        ResetTaskValue(10121, 0);
-        ResetTaskValue(10130, 0);
-        ResetTaskValue(10131, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_OpenSupplySpeed, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_UpPlaneCount, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_GameUpLevel3, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_GameUpLevel5, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_MonthCard, 0);
+        ResetTaskValue((int)TaskID.TaskID_Day_WeekCard, 0);
         SaveTaskData();
 
-        // Weekly part, run only when WeekDay equals 1: clears the weekly counter 10001 and the two
+        // Weekly part, run only when WeekDay equals 1: clears the weekly counter TaskID_Week_WeekAct and the two
         // weekly boxes 6 and 7 that GetTaskSuperscript checks against 500 and 1000.
         if (SaveData.GetInstance().GetGameOtherData().WeekDay == 1)
         {
-            ResetTaskValueAndSave(10001, 0);
+            ResetTaskValueAndSave((int)TaskID.TaskID_Week_WeekAct, 0);
 
             for (int i = 6; i <= 7; i++)
             {

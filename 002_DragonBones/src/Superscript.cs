@@ -133,7 +133,7 @@ public class Superscript
         if (data == null) { return false; }
 
         //解锁
-        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10003);
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Exp_ID);
         int customs = ConfigData.GetInstance().GetNowLevel(obj.Count);
         if (careerdata.Level <= customs)
         {
@@ -141,8 +141,8 @@ public class Superscript
         }
 
         //当天胜利
-        int times = SaveData.GetInstance().GetTaskValueWithID(10053).Times;
-        // Index 0 pairs with task 10053 and index 1 with task 10052; these slots are cleared by
+        int times = SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_PVECount).Times;
+        // Index 0 pairs with TaskID_Day_PVECount and index 1 with TaskID_Day_TeamCount; these slots are cleared by
         // NewDayReset.
         if (times >= data.DayTimes1 && !careerdata.IsRewardSecond[0])
         {
@@ -150,7 +150,7 @@ public class Superscript
         }
 
         //成功次数达成
-        times = SaveData.GetInstance().GetTaskValueWithID(10052).Times; 
+        times = SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_TeamCount).Times; 
         if (times >= data.DayTimes2 && !careerdata.IsRewardSecond[1])
         {
             return true;
@@ -177,7 +177,7 @@ public class Superscript
 
     public static bool GetAchSuperscript()
     {
-        ObjectData Objdata = SaveData.GetInstance().GetSpecialPropDataWithID(10005);
+        ObjectData Objdata = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_AchExp_ID);
         int level = ConfigData.GetInstance().GetAchLevel(Objdata.Count);
 
         int maxAchievementRewardLevel = SaveData.GetInstance().GetAchNextRewardLevel();
@@ -198,11 +198,11 @@ public class Superscript
 
     public static bool GetTaskSuperscript()
     {
-        ObjectData taskActive = SaveData.GetInstance().GetSpecialPropDataWithID(10004);
+        ObjectData taskActive = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_DayAct_ID);
         for (int i = 0; i < 5; i++)
         {
             DailyTaskBoxSD DailyTaskBoxData = SaveData.GetInstance().GetDailyTaskBoxWithIndex(i + 1);
-            // Daily boxes 1..5 unlock at 30, 60, 90, 120 and 150 activity (special prop 10004).
+            // Daily boxes 1..5 unlock at 30, 60, 90, 120 and 150 activity (Objects_DayAct_ID).
             int StarNeed = (i + 1) * 30;
             if (taskActive.Count >= StarNeed && !DailyTaskBoxData.IsReward)
             {
@@ -210,9 +210,9 @@ public class Superscript
             }
         }
 
-        // Weekly boxes 6 and 7 unlock at 500 and 1000 of task 10001.
+        // Weekly boxes 6 and 7 unlock at 500 and 1000 of TaskID_Week_WeekAct.
         int[] TaskTimes = new int[] { 500, 1000 };
-        int times = SaveData.GetInstance().GetTaskValueWithID(10001).Times;
+        int times = SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Week_WeekAct).Times;
         for (int i = 0; i < 2; i++)
         {
             DailyTaskBoxSD DailyTaskBoxData = SaveData.GetInstance().GetDailyTaskBoxWithIndex(i + 6);

@@ -141,17 +141,17 @@ public class UIBuyPlaneDailog : MonoBehaviour
                         SaveData.GetInstance().SavePlane();
 
                         // The amount spent is added to a different task counter for each currency.
-                        if (data.PriceType[i].ObjectID == 10001)
+                        if (data.PriceType[i].ObjectID == (int)ObjectsID.Objects_Gold_ID)
                         {
-                            SaveData.GetInstance().AddTaskValueAndSave(10090, price);
+                            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGolds, price);
                         }
-                        else if (data.PriceType[i].ObjectID == 10000)
+                        else if (data.PriceType[i].ObjectID == (int)ObjectsID.Objects_Gem_ID)
                         {
-                            SaveData.GetInstance().AddTaskValueAndSave(10092, price);
+                            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems, price);
                         }
-                        else if (data.PriceType[i].ObjectID == 10002)
+                        else if (data.PriceType[i].ObjectID == (int)ObjectsID.Objects_Badge_ID)
                         {
-                            SaveData.GetInstance().AddTaskValueAndSave(10091, price);
+                            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseXunzs, price);
                         }
                        
 

@@ -118,7 +118,7 @@ public class UICareer : MonoBehaviour
         if (_Data == null)
             return;
 
-        int progress = SaveData.GetInstance().GetTaskValueWithID(10053).Times;
+        int progress = SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_PVECount).Times;
         // The title gets the target, then the progress capped at the target, then the target
         // again. For example, 2 of 5 fills in 5, 2, 5, and 7 of 5 fills in 5, 5, 5.
         string _Title = string.Format(_Data.Title1, _Data.DayTimes1, Mathf.Min(progress, _Data.DayTimes1), _Data.DayTimes1);
@@ -141,7 +141,7 @@ public class UICareer : MonoBehaviour
         _Second[0].GetCallBackFunc = SecondTaskGetCallFuncA;
         _Second[0].GotoCallBackFunc = TaskGotoCallFunc;
 
-        progress = SaveData.GetInstance().GetTaskValueWithID(10052).Times;
+        progress = SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_TeamCount).Times;
         _Title = string.Format(_Data.Title2, _Data.DayTimes2, Mathf.Min(progress, _Data.DayTimes2), _Data.DayTimes2);
         _Second[1].Goto = _Data.Goto2;
         _Second[1].UpdateTitle(_Title);

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Currency bar that shows the counts for IDs 10001, 10000 and 10002 in the gold, gems and badge
+/// Currency bar that shows the counts for Objects_Gold_ID, Objects_Gem_ID and Objects_Badge_ID in the gold, gems and badge
 /// fields.
 /// </summary>
 public class UICurrencyTools : MonoBehaviour
@@ -42,7 +42,7 @@ public class UICurrencyTools : MonoBehaviour
 
     private void UpdateGold()
     {
-        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10001);
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Gold_ID);
         // The field keeps its previous text when the save has no entry.
         if (obj != null)
             _Gold.GetComponent<Text>().text = obj.Count.ToString();
@@ -50,14 +50,14 @@ public class UICurrencyTools : MonoBehaviour
 
     private void UpdateGems()
     {
-        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10000);
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Gem_ID);
         if (obj != null)
             _Gems.GetComponent<Text>().text = obj.Count.ToString();
     }
 
     private void UpdateBadge()
     {
-        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID(10002);
+        ObjectData obj = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Badge_ID);
         if (obj != null)
             _Badge.GetComponent<Text>().text = obj.Count.ToString();
     }

@@ -136,12 +136,12 @@ public class UIDailyTasks : MonoBehaviour {
 	/// 更新每日活跃值
 	/// </summary>
 	void UpdateTodayValue(){
-		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID(10004);
+		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_DayAct_ID);
 		_TodayText.text = propData.Count.ToString();
 	}
 
 	void UpdateWeekValue(){
-		int value = SaveData.GetInstance ().GetTaskValueWithID (10001).Times;
+		int value = SaveData.GetInstance ().GetTaskValueWithID ((int)TaskID.TaskID_Week_WeekAct).Times;
 		_WeekText.text = value.ToString ();
 	}
 
@@ -149,7 +149,7 @@ public class UIDailyTasks : MonoBehaviour {
 	/// 更新活跃度
 	/// </summary>
 	void UpdateActivityValue(){
-		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID(10004);
+		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_DayAct_ID);
 		// Example: 45 / 150 gives a fill of 0.3.
 		_Activity.fillAmount = (float)propData.Count/(float)MaxActivity;
 	}
@@ -158,7 +158,7 @@ public class UIDailyTasks : MonoBehaviour {
 	/// 更新活跃度宝箱的领取状态
 	/// </summary>
 	void UpdateBoxRewardStutas(){
-		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID(10004);
+		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_DayAct_ID);
 		// Child BoxN maps to box index N+1 with threshold (N+1)*30, so 30, 60, 90, 120, 150. This
 		// matches the index * 30 check in ClickBoxReward.
 		for (int i = 0; i < 5; i++) { 
@@ -195,7 +195,7 @@ public class UIDailyTasks : MonoBehaviour {
 	/// 更新周活跃宝箱的奖励状态
 	/// </summary>
 	void UpdateWeekRewardStutas(){
-		int value = SaveData.GetInstance ().GetTaskValueWithID (10001).Times;
+		int value = SaveData.GetInstance ().GetTaskValueWithID ((int)TaskID.TaskID_Week_WeekAct).Times;
 		for (int i = 0; i < 2; i++) {
 			// Weekly chests use box indices 6 and 7.
 			DailyTaskBoxSD boxSaveData = SaveData.GetInstance ().GetDailyTaskBoxWithIndex (i + Week_Base_Index);
@@ -216,7 +216,7 @@ public class UIDailyTasks : MonoBehaviour {
 				count.GetComponent<Text> ().text = boxCfgData.Reward [0].Count.ToString();
 
 
-				// Weekly progress is task 10001's Times, compared against the threshold set for
+				// Weekly progress is TaskID_Week_WeekAct's Times, compared against the threshold set for
 				// this chest.
 				if(value < _WeekRewardSetValue[i]){
 					Light.gameObject.SetActive(false);
@@ -242,7 +242,7 @@ public class UIDailyTasks : MonoBehaviour {
 			return;
 		}
 		if (index < Week_Base_Index) {
-			ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID(10004);
+			ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_DayAct_ID);
 			// Example: index 3 needs a count of at least 90.
 			if(propData.Count < index * 30){
 				return;
@@ -253,7 +253,7 @@ public class UIDailyTasks : MonoBehaviour {
 			if (weekIndex >= _WeekRewardSetValue.Length) {
 				return;
 			}
-			int weekValue = SaveData.GetInstance ().GetTaskValueWithID (10001).Times;
+			int weekValue = SaveData.GetInstance ().GetTaskValueWithID ((int)TaskID.TaskID_Week_WeekAct).Times;
 			if (weekValue < _WeekRewardSetValue[weekIndex]) {
 				return;
 			}
@@ -289,8 +289,8 @@ public class UIDailyTasks : MonoBehaviour {
 		foreach(ObjectData data in task.Reward){
 			// Each matching entry adds its own count and saves. For example, two entries of 10 add
 			// 20.
-			if(data.ObjectID == 10004){
-				SaveData.GetInstance ().GetTaskValueWithID (10001).Times += data.Count;
+			if(data.ObjectID == (int)ObjectsID.Objects_DayAct_ID){
+				SaveData.GetInstance ().GetTaskValueWithID ((int)TaskID.TaskID_Week_WeekAct).Times += data.Count;
 				SaveData.GetInstance ().SaveTaskData ();
 			}
 		}

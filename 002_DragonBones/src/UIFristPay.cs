@@ -24,16 +24,16 @@ public class UIFristPay : MonoBehaviour {
 		if (stutas == 0) {
 			UILayer.ShowShopDialog (0);
 		} else if (stutas == 1) {
-			// Fixed bundle: 100 of 10000, 200 of 10001 and 1 of 10113.
+			// Fixed bundle: 100 gems, 200 gold and 1 of plane 10113.
 			List<ObjectData> rewardlist = new List<ObjectData> ();
 
 			ObjectData data1 = new ObjectData ();
-			data1.ObjectID = 10000;
+			data1.ObjectID = (int)ObjectsID.Objects_Gem_ID;
 			data1.Count = 100;
 			rewardlist.Add (data1);
 
 			ObjectData data2 = new ObjectData ();
-			data2.ObjectID = 10001;
+			data2.ObjectID = (int)ObjectsID.Objects_Gold_ID;
 			data2.Count = 200;
 			rewardlist.Add (data2);
 

@@ -128,25 +128,25 @@ public class UIResult : MonoBehaviour
         if (attr.HightContinuityKill >= 5)
         {
             //5个“稳如老狗”
-            SaveData.GetInstance().AddTaskValueAndSave(10020, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_One_HightKill5Count, 1);
         }
         if (attr.TotalKill >= 10)
         {
             //10个“击杀达人”
-            SaveData.GetInstance().AddTaskValueAndSave(10021, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_One_Kill10Count, 1);
         }
         if (attr.PropCount >= 10)
         {
             //10个“寻宝”
-            SaveData.GetInstance().AddTaskValueAndSave(10061, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_One_GameGetProp10Count, 1);
         }
         if (attr.NowLevel >= 3)
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10120, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_GameUpLevel3, 1);
         }
         if (attr.NowLevel >= 5)
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10121, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_GameUpLevel5, 1);
         }
         int mode = GameManange.GetInstance().CurGameMode.Mode;
         // Modes other than 0, 1 and 2 add the collected prop count to shared and lifetime prop
@@ -154,13 +154,13 @@ public class UIResult : MonoBehaviour
         if (mode != 0 && mode != 1 && mode != 2)
         {
             //活动任务——所有人夺宝数之和达到50个
-            SaveData.GetInstance().AddTaskValueAndSave(13000, attr.PropCount);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_GamePropCount, attr.PropCount);
             //任务——夺宝达人（累计夺宝10，000个）
             SaveData.GetInstance().AddTaskValueAndSave(13001, attr.PropCount);
             if (attr.HightContinuityKill >= 7)
             {
                 //任务——狮王（击杀7连开）
-                SaveData.GetInstance().AddTaskValueAndSave(13006, 1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_GameGodCount, 1);
             }
         }
 
@@ -169,15 +169,15 @@ public class UIResult : MonoBehaviour
         {
             case GameModel.GameModel_PVE_Simple://单机-简单
                 SaveData.GetInstance().GetGameOtherData().AllContinuityWin = IsWinSingle();
-                SaveData.GetInstance().AddTaskValueAndSave(10053, 1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_PVECount, 1);
                 break;
             case GameModel.GameModel_PVE_Normal://单机-中等
                 SaveData.GetInstance().GetGameOtherData().AllContinuityWin = IsWinSingle();
-                SaveData.GetInstance().AddTaskValueAndSave(10053, 1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_PVECount, 1);
                 break;
             case GameModel.GameModel_PVE_Hard://单机-困难
                 SaveData.GetInstance().GetGameOtherData().AllContinuityWin = IsWinSingle();
-                SaveData.GetInstance().AddTaskValueAndSave(10053, 1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_PVECount, 1);
                 break;
             case GameModel.GameMode_Dld: // 模式-夺宝岛
                 SaveData.GetInstance().GetGameOtherData().AllContinuityWin = IsWinSingle();
@@ -201,27 +201,27 @@ public class UIResult : MonoBehaviour
 
         SaveData.GetInstance().SaveGameOtherData();
 
-        // 10081 holds the current streak and 10080 the best; the best rises to match the current,
+        // TaskID_Day_ContinuityWinCount holds the current streak and TaskID_Day_ContinuityHightWinCount the best; the best rises to match the current,
         // and the 3 and 5 milestones count once per game while the best is at or above them.
         if (SaveData.GetInstance().GetGameOtherData().AllContinuityWin)
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10081, 1);
-            if (SaveData.GetInstance().GetTaskValueWithID(10081).Times >= SaveData.GetInstance().GetTaskValueWithID(10080).Times)
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_ContinuityWinCount, 1);
+            if (SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_ContinuityWinCount).Times >= SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_ContinuityHightWinCount).Times)
             {
-                SaveData.GetInstance().ResetTaskValueAndSave(10080, SaveData.GetInstance().GetTaskValueWithID(10081).Times);
+                SaveData.GetInstance().ResetTaskValueAndSave((int)TaskID.TaskID_Day_ContinuityHightWinCount, SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_ContinuityWinCount).Times);
             }
-            if (SaveData.GetInstance().GetTaskValueWithID(10080).Times >= 3)
+            if (SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_ContinuityHightWinCount).Times >= 3)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10082, 1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_ContinuityWin3Count, 1);
             }
-            if (SaveData.GetInstance().GetTaskValueWithID(10080).Times >= 5)
+            if (SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Day_ContinuityHightWinCount).Times >= 5)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10083, 1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_ContinuityWin5Count, 1);
             }
         }
         else
         {
-            SaveData.GetInstance().ResetTaskValueAndSave(10081, 0);
+            SaveData.GetInstance().ResetTaskValueAndSave((int)TaskID.TaskID_Day_ContinuityWinCount, 0);
         }
 
         // Achievements are checked last so they see every task value saved above.
@@ -234,12 +234,12 @@ public class UIResult : MonoBehaviour
         int o = GetOrder();
         if (o <= 4)
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10030, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_DLDHight5Count, 1);
         }
         if (o == 0)
         {
             //任务——勇者（夺宝岛获得第一）
-            SaveData.GetInstance().AddTaskValueAndSave(13007, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_DLDFristCount, 1);
         }
     }
 
@@ -248,34 +248,34 @@ public class UIResult : MonoBehaviour
         if (IsWinWithTeam())
         {
             // 模式-排位5V5胜
-            SaveData.GetInstance().AddTaskValueAndSave(10041, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_5V5WinCount, 1);
             //任务——练技术（在排位5v5中击败敌机20次）
-            SaveData.GetInstance().AddTaskValueAndSave(13004,1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_TeamGameWinCount,1);
         }
         // 模式-排位5V5
-        SaveData.GetInstance().AddTaskValueAndSave(10052, 1);
+        SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_TeamCount, 1);
     }
 
     private void Save3v3Data()
     {
         if (IsWinWithTeam())
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10051, 1);
-            SaveData.GetInstance().AddTaskValueAndSave(13004,1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_3V3WinCount, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_TeamGameWinCount,1);
         }
         // 模式-排位3V3
-        SaveData.GetInstance().AddTaskValueAndSave(10052, 1);
+        SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_TeamCount, 1);
     }
 
     private void SaveRankData()
     {
         if (IsWinRank())
         {
-            SaveData.GetInstance().AddTaskValueAndSave(10072, 1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_RankWinTotalCount, 1);
             // 天梯第一
-            SaveData.GetInstance().AddTaskValueAndSave(13003,1);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_RankGameWinCount,1);
         }
-        SaveData.GetInstance().AddTaskValueAndSave(10071, 1);
+        SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_RankTotalCount, 1);
     }
 
     /// <summary>
@@ -362,7 +362,7 @@ public class UIResult : MonoBehaviour
                 if (sd.StrTime[j]==null&& times>= list[i].MaxTimes[j])
                 {
                     sd.StrTime[j] = System.DateTime.Now.ToString("yyyy.MM.dd");
-                    SaveData.GetInstance().AddSpecialPropAndSave(10005, list[i].Exp[j]);
+                    SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_AchExp_ID, list[i].Exp[j]);
                 }
             }
         }

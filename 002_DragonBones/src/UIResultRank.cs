@@ -178,7 +178,7 @@ public class UIResultRank : UIResult
         // gives 2 exp and 1 gold.
         int exp = score / 50;
 
-        ObjectData od= SaveData.GetInstance().GetSpecialPropDataWithID(10003);
+        ObjectData od= SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Exp_ID);
 
         int oldlevel = ConfigData.GetInstance().GetNowLevel(od.Count);
         float oldfill= ConfigData.GetInstance().GetExpFill(od.Count);
@@ -201,14 +201,14 @@ public class UIResultRank : UIResult
         _NewExp.fillAmount = newfill;
 
         // Saved after both levels are read so the old level reflects the count before this game.
-        SaveData.GetInstance().AddSpecialPropAndSave(10003, exp);
+        SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Exp_ID, exp);
     }
 
     private void UpdateGold()
     {
         int score = GetPlayerAttr().TotalScore;
         int gold = score / 100;
-        SaveData.GetInstance().AddSpecialPropAndSave(10001, gold);
+        SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gold_ID, gold);
         _Gold.text = "+" + gold.ToString();
     }
 

@@ -103,8 +103,8 @@ public class UIShopDuoBaoPage : TablePage
     void UpdateLuckValue(int page)
     {
         int propID=0;
-        if(page==0) propID=10006;
-        else propID=10007;
+        if(page==0) propID=(int)ObjectsID.Objects_ScoreLuck_ID;
+        else propID=(int)ObjectsID.Objects_GemsLuck_ID;
 
         ObjectData luck=SaveData.GetInstance().GetSpecialPropDataWithID(propID);
 
@@ -120,8 +120,8 @@ public class UIShopDuoBaoPage : TablePage
     /// </summary>
     public void ClickedOnlyBtn()
     {
-        int propID=10002;
-        if(_Page!=0) propID=10000;
+        int propID=(int)ObjectsID.Objects_Badge_ID;
+        if(_Page!=0) propID=(int)ObjectsID.Objects_Gem_ID;
 
         int num=SaveData.GetInstance().GetSpecialPropDataWithID(propID).Count;
         if(num>=_PriceOnly[_Page])
@@ -134,16 +134,16 @@ public class UIShopDuoBaoPage : TablePage
 
             if(_Page==0)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10100,1);
-                SaveData.GetInstance().AddTaskValueAndSave(10091,_PriceOnly[_Page]);
-                SaveData.GetInstance().AddSpecialPropAndSave(10002,-_PriceOnly[_Page]);
-                propID=10006;
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_XunzReward,1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseXunzs,_PriceOnly[_Page]);
+                SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Badge_ID,-_PriceOnly[_Page]);
+                propID=(int)ObjectsID.Objects_ScoreLuck_ID;
             }else
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10101,1);
-                SaveData.GetInstance().AddTaskValueAndSave(10092,_PriceOnly[_Page]);
-                SaveData.GetInstance().AddSpecialPropAndSave(10000,-_PriceOnly[_Page]);
-                propID=10007;
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_GemsReward,1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems,_PriceOnly[_Page]);
+                SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gem_ID,-_PriceOnly[_Page]);
+                propID=(int)ObjectsID.Objects_GemsLuck_ID;
             }
 
             SaveData.GetInstance().AddSpecialPropAndSave(propID,5);
@@ -160,8 +160,8 @@ public class UIShopDuoBaoPage : TablePage
     /// </summary>
     public void ClickedTenBtn()
     {
-        int propID=10002;
-        if(_Page!=0) propID=10000;
+        int propID=(int)ObjectsID.Objects_Badge_ID;
+        if(_Page!=0) propID=(int)ObjectsID.Objects_Gem_ID;
 
         int num=SaveData.GetInstance().GetSpecialPropDataWithID(propID).Count;
         if(num>=_PriceTen[_Page])
@@ -183,16 +183,16 @@ public class UIShopDuoBaoPage : TablePage
 
             if(_Page==0)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10100,5);
-                SaveData.GetInstance().AddTaskValueAndSave(10091,_PriceTen[_Page]);
-                SaveData.GetInstance().AddSpecialPropAndSave(10002,-_PriceTen[_Page]);
-                propID=10006;
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_XunzReward,5);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseXunzs,_PriceTen[_Page]);
+                SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Badge_ID,-_PriceTen[_Page]);
+                propID=(int)ObjectsID.Objects_ScoreLuck_ID;
             }else
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10101,5);
-                SaveData.GetInstance().AddTaskValueAndSave(10092,_PriceTen[_Page]);
-                SaveData.GetInstance().AddSpecialPropAndSave(10000,-_PriceTen[_Page]);
-                propID=10007;
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_GemsReward,5);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems,_PriceTen[_Page]);
+                SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gem_ID,-_PriceTen[_Page]);
+                propID=(int)ObjectsID.Objects_GemsLuck_ID;
             }
 
             SaveData.GetInstance().AddSpecialPropAndSave(propID,25);
@@ -213,8 +213,8 @@ public class UIShopDuoBaoPage : TablePage
     int GetRewardNum()
     {
         float rate=0;
-        int propID=10006;
-        if(_Page!=0) propID=10007;
+        int propID=(int)ObjectsID.Objects_ScoreLuck_ID;
+        if(_Page!=0) propID=(int)ObjectsID.Objects_GemsLuck_ID;
 
         ObjectData luck=SaveData.GetInstance().GetSpecialPropDataWithID(propID);            
 

@@ -96,23 +96,23 @@ public class UIShopHotPropItem : MonoBehaviour
             SaveData.GetInstance().AddSpecialPropAndSave(data.NewPrice[0],-data.NewPrice[1]);
 
 
-            if(data.NewPrice[0]==10001)
+            if(data.NewPrice[0]==(int)ObjectsID.Objects_Gold_ID)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10090,data.NewPrice[1]);
-            }else if(data.NewPrice[0]==10000)
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGolds,data.NewPrice[1]);
+            }else if(data.NewPrice[0]==(int)ObjectsID.Objects_Gem_ID)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10092,data.NewPrice[1]);
-            }else if(data.NewPrice[0]==10002)
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems,data.NewPrice[1]);
+            }else if(data.NewPrice[0]==(int)ObjectsID.Objects_Badge_ID)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10091,data.NewPrice[1]);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseXunzs,data.NewPrice[1]);
             }
 
 
-            // Buying plane 10024 also counts toward task 10102, and the mission display is told to
+            // Buying the Lucky Bag (Objects_CSFD_ID) also counts toward TaskID_Day_BuyFuDang, and the mission display is told to
             // refresh.
-            if(data.PlaneID==10024)
+            if(data.PlaneID==(int)ObjectsID.Objects_CSFD_ID)
             {
-                SaveData.GetInstance().AddTaskValueAndSave(10102,1);
+                SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_BuyFuDang,1);
                 NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_TaskSuperscript);
             }
 

@@ -63,7 +63,7 @@ public class UISingleResult : UIResult {
     void UpdateLevelExp() {
         // One experience point per 50 score, integer division: 149 gives 2.
         int addCount = GetPlayerAttr().TotalScore / 50;
-        ObjectData expData = SaveData.GetInstance().GetSpecialPropDataWithID(10003);
+        ObjectData expData = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Exp_ID);
         int oldLevel = ConfigData.GetInstance().GetNowLevel(expData.Count);
         float oldFill = ConfigData.GetInstance().GetExpFill(expData.Count);
         int newLevel = ConfigData.GetInstance().GetNowLevel(expData.Count + addCount);
@@ -81,13 +81,13 @@ public class UISingleResult : UIResult {
 
         // Experience is saved after both levels are read, so old and new values come from the same
         // base.
-        SaveData.GetInstance().AddSpecialPropAndSave(10003, addCount);
+        SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Exp_ID, addCount);
     }
 
     void UpdateGold() {
         // One gold per 100 score: 250 gives 2.
         int addCount = GetPlayerAttr().TotalScore / 100;
-        SaveData.GetInstance().AddSpecialPropAndSave(10001, addCount);
+        SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gold_ID, addCount);
         _Gold.text = "+" + addCount.ToString();
     }
 

@@ -181,9 +181,9 @@ public class UISupplyBox : MonoBehaviour
         // This price comes from the grade config and is the same value shown in the price text.
         int price = data.Price;
 
-        // The balance of special prop 10000 must cover the price, otherwise the prompt for 10000
+        // The balance of gems must cover the price, otherwise the prompt for gems
         // is shown.
-        int gold = SaveData.GetInstance().GetSpecialPropDataWithID(10000).Count;
+        int gold = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Gem_ID).Count;
         if (gold >= price)
         {
             _TimeCount = 0;
@@ -191,15 +191,15 @@ public class UISupplyBox : MonoBehaviour
 
             SaveData.GetInstance().SaveSupplyBoxData();
 
-            SaveData.GetInstance().AddSpecialPropAndSave(10000, -price);
-            SaveData.GetInstance().AddTaskValueAndSave(10092, price);
-            SaveData.GetInstance().AddTaskValueAndSave(10104, 1);
+            SaveData.GetInstance().AddSpecialPropAndSave((int)ObjectsID.Objects_Gem_ID, -price);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems, price);
+            SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_OpenSupplySpeed, 1);
 
             NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_SupplySuperscript);
         }
         else
         {
-            UILayer.ShowPromptDialog(10000);
+            UILayer.ShowPromptDialog((int)ObjectsID.Objects_Gem_ID);
         }
     }
 
@@ -229,7 +229,7 @@ public class UISupplyBox : MonoBehaviour
         SaveData.GetInstance().SaveSupplyBoxData();
         Start();
 
-        SaveData.GetInstance().AddTaskValueAndSave(10103, 1);
+        SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_OpenSupply, 1);
         NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_SupplySuperscript);
     }
 }
