@@ -13,7 +13,7 @@ public class AttackBtn : MonoBehaviour {
         _NowBtn = _AttackBtn[0];
     }
     /// <summary>
-    /// Only player 100 updates the buttons. Types 4 and up map to _AttackBtn[type - 4]; a smaller
+    /// Only player 100 updates the buttons. Types from PropType_Missile up map to _AttackBtn[type - PropType_Missile]; a smaller
     /// type gives a negative index.
     /// </summary>
     public void UpdateBtn(int playerid, int type, int count)
@@ -22,7 +22,7 @@ public class AttackBtn : MonoBehaviour {
         {
             return;
         }
-        int iType = type - 4;
+        int iType = type - (int)PropType.PropType_Missile;
         if (_NowBtn == _AttackBtn[iType])
         {
             UpdateCountText(count);

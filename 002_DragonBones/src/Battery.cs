@@ -55,9 +55,9 @@ public class Battery : MonoBehaviour {
         GameObject bullet = _BulletLayer.GetCanUsedBullet(BulletType.Bullet_Type_Normal);
         bullet.GetComponent<BulletController>().SetNalmalBulletType(TargetAttr.PlaneNalmalButtleName);
         // Direction is battery minus parent, normalized and scaled by 10, so the muzzle offset
-        // sets the aim. Speed is the plane's speed ratio plus 5. The last argument, 0, is the
-        // bullet type index.
-        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 5.0f, TargetPlane.transform.localEulerAngles, iIconIndex, 0);
+        // sets the aim. Speed is the plane's speed ratio plus 5. The last argument is the
+        // bullet type.
+        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 5.0f, TargetPlane.transform.localEulerAngles, iIconIndex, (int)BulletType.Bullet_Type_Normal);
     }
     public void ShowMissileBullet()
     {
@@ -69,8 +69,8 @@ public class Battery : MonoBehaviour {
         }
         int iIconIndex = GetBulletIconIndex(TargetAttr);
         GameObject bullet = _BulletLayer.GetCanUsedBullet(BulletType.Bullet_Type_Missile);
-        // Same aim as the normal shot, speed ratio plus 10, type index 1.
-        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, TargetPlane.transform.localEulerAngles, iIconIndex, 1);
+        // Same aim as the normal shot, speed ratio plus 10.
+        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, TargetPlane.transform.localEulerAngles, iIconIndex, (int)BulletType.Bullet_Type_Missile);
     }
     public void ShowThreeMissileBullet()
     {
@@ -91,7 +91,7 @@ public class Battery : MonoBehaviour {
             ShowPos = Quaternion.Euler(0.0f, 0.0f, Angle) * ShowPos;
             // The sprite's z rotation gets the same offset as the direction, so each missile faces
             // its own path.
-            bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, ShowPos * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, new Vector3(0.0f, 0.0f, TargetPlane.transform.localEulerAngles.z + Angle), iIconIndex, 2);
+            bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, ShowPos * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, new Vector3(0.0f, 0.0f, TargetPlane.transform.localEulerAngles.z + Angle), iIconIndex, (int)BulletType.Bullet_Type_ThreeMissile);
         }
     }
     public void ShowLineGunBullet()
@@ -104,7 +104,7 @@ public class Battery : MonoBehaviour {
         }
         int iIconIndex = GetBulletIconIndex(TargetAttr);
         GameObject bullet = _BulletLayer.GetCanUsedBullet(BulletType.Bullet_Type_LineGun);
-        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, TargetPlane.transform.localEulerAngles, iIconIndex, 3);
+        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, TargetPlane.transform.localEulerAngles, iIconIndex, (int)BulletType.Bullet_Type_LineGun);
     }
     public void ShowFiveGunBullet()
     {
@@ -122,7 +122,7 @@ public class Battery : MonoBehaviour {
             float Angle = (iIndex - 2) * 10.0f;
             Vector3 ShowPos = (transform.position - transform.parent.position).normalized;
             ShowPos = Quaternion.Euler(0.0f, 0.0f, Angle) * ShowPos;
-            bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, ShowPos * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, new Vector3(0.0f, 0.0f, TargetPlane.transform.localEulerAngles.z + Angle), iIconIndex, 4);
+            bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, ShowPos * _AttackArea, TargetAttr.PlayerSpeedRatio() + 10.0f, new Vector3(0.0f, 0.0f, TargetPlane.transform.localEulerAngles.z + Angle), iIconIndex, (int)BulletType.Bullet_Type_FiveGun);
         }
     }
     public void ShowElectricBallBullet()
@@ -136,7 +136,7 @@ public class Battery : MonoBehaviour {
         int iIconIndex = GetBulletIconIndex(TargetAttr);
         GameObject bullet = _BulletLayer.GetCanUsedBullet(BulletType.Bullet_Type_ElectricBall);
         // The electric ball is the slowest shot, at speed ratio plus 2.5.
-        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 2.5f, TargetPlane.transform.localEulerAngles, iIconIndex, 5);
+        bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 2.5f, TargetPlane.transform.localEulerAngles, iIconIndex, (int)BulletType.Bullet_Type_ElectricBall);
     }
     /// <summary>
     /// Icon 0 is player 100, 1 is a friend, 2 is anyone else; Bullet.SetIconImg picks its sprite

@@ -109,7 +109,7 @@ public class HomeScene : MonoBehaviour {
     void UpdateFistPay() {
         int fristPayFlag =  SaveData.GetInstance().GetGameOtherData().FristPay;
         // The first-pay button is hidden only when FristPay is 2; 0 and 1 both show it.
-        if (fristPayFlag == 2) {
+        if (fristPayFlag == (int)FristPayStutas.FristPay_Geted) {
             _FristPay.SetActive(false);
         } else {
             _FristPay.SetActive(true);

@@ -142,9 +142,9 @@ public class Platform : MonoBehaviour {
 		AudioController.GetInstance().PlaySound("RewardBtn");
 		NotificationCenter.GetInstance().PostDispatchEvent((uint)NotificationMsgType.NMT_Update_Currency);
         int fristPay = SaveData.GetInstance().GetGameOtherData().FristPay;
-        if (fristPay == 0)
+        if (fristPay == (int)FristPayStutas.FristPay_Null)
         {
-            SaveData.GetInstance().GetGameOtherData().FristPay = 1;
+            SaveData.GetInstance().GetGameOtherData().FristPay = (int)FristPayStutas.FristPay_Payed;
             SaveData.GetInstance().SaveGameOtherData();
             HideInterstitial();
         }

@@ -314,9 +314,9 @@ public class PlayerAttr : MonoBehaviour {
             if(_OtherBulletCount != 0) {
                 GameWorld.Instance.GetAttackBtn().UpdateBtn(_PlayerID, _NowBulletType, _OtherBulletCount);
             }else {
-                // When the special ammo runs out, type 4 is used and the button shows the missile
+                // When the special ammo runs out, the missile type is used and the button shows the missile
                 // count.
-                _NowBulletType = 4;
+                _NowBulletType = (int)PropType.PropType_Missile;
                 GameWorld.Instance.GetAttackBtn().UpdateBtn(_PlayerID, _NowBulletType, _NowMissileCount);
             }
         }
@@ -395,8 +395,8 @@ public class PlayerAttr : MonoBehaviour {
 
     
         // Order matters: with OtherBulletCount set to 0 last, the button shows the 5 missiles.
-        NowBulletType = 4;
-        NowMissileCount = 5;
+        NowBulletType = (int)PropType.PropType_Missile;
+        NowMissileCount = Constants.Max_Missile_Count;
         OtherBulletCount = 0;
 
     }

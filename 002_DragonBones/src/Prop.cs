@@ -36,7 +36,7 @@ public class Prop : MonoBehaviour
 	void UpdateCountText()
 	{
 		// 小于4为不需要显示数字
-		if (_Type < 4)
+		if (_Type < (int)PropType.PropType_Missile)
 		{
 			_Pos1.SetActive(false);
 			_Pos2.SetActive(false);

@@ -80,7 +80,7 @@ public class SaveData
         SaveGameOtherData();
         // A nonzero FristPay hides the interstitial on each launch.
         int FristPay = GetInstance().GetGameOtherData().FristPay;
-        if (FristPay != 0)
+        if (FristPay != (int)FristPayStutas.FristPay_Null)
         {
             Platform.HideInterstitial();
         }

@@ -20,14 +20,14 @@ public class Superscript
         if (emailitemcd.content.Reward.Count == 0)
         {
 
-            if(emailitemsd.Stutas == 0)
+            if(emailitemsd.Stutas == (int)EmailStutas.Email_Stutas_Normal)
             {
                 return true;
             }
         }
         else
         {
-            if (emailitemsd.Stutas <= 2 && !emailitemsd.Reward)
+            if (emailitemsd.Stutas <= (int)EmailStutas.Email_Stutas_Reward && !emailitemsd.Reward)
             {
                 return true;
             }
@@ -80,7 +80,7 @@ public class Superscript
         EmailItemSD emailitemsd = SaveData.GetInstance().GetEmailItemData(id);
         if (emailitemcd == null || emailitemsd == null) { return false; }
 
-        if (emailitemsd.Stutas >= 1)
+        if (emailitemsd.Stutas >= (int)EmailStutas.Email_Stutas_Looked)
         {
             return true;
         }

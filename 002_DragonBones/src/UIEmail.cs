@@ -42,9 +42,9 @@ public class UIEmail : MonoBehaviour {
 		for (int i = 0; i < dataCD.Count; i++) {
 			EmailItemSD dataSD = SaveData.GetInstance ().GetEmailItemData (dataCD [i].id);
 			if (dataCD[i].content.Reward.Count == 0) {
-				dataSD.Stutas = 3;
+				dataSD.Stutas = (int)EmailStutas.Email_Stutas_Del;
 			} else if (dataSD.Reward) {
-				dataSD.Stutas = 3;
+				dataSD.Stutas = (int)EmailStutas.Email_Stutas_Del;
 			}
 		}
 		SaveData.GetInstance ().SaveEmailData ();
@@ -65,7 +65,7 @@ public class UIEmail : MonoBehaviour {
 			EmailItemSD dataSD = SaveData.GetInstance ().GetEmailItemData (dataCD [i].id);
 			if (dataCD [i].content.Reward.Count > 0 && !dataSD.Reward) {
 				rewards.AddRange (dataCD [i].content.Reward);
-				SaveData.GetInstance ().SetEmailStutasFlag (dataCD [i].id, 2);
+				SaveData.GetInstance ().SetEmailStutasFlag (dataCD [i].id, (int)EmailStutas.Email_Stutas_Reward);
 				SaveData.GetInstance ().SetEmailRewardFlag (dataCD [i].id, true);
 			}
 		}

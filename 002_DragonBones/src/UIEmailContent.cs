@@ -76,14 +76,14 @@ public class UIEmailContent : MonoBehaviour {
 
 		// The first view raises status from below 1 to 1, saves, and posts NMT_Update_EmailSuperscript so the list
 		// icon and badges update.
-		if (saveData.Stutas < 1) {
-			SaveData.GetInstance ().SetEmailStutasFlag (_ItemData.id, 1);
+		if (saveData.Stutas < (int)EmailStutas.Email_Stutas_Looked) {
+			SaveData.GetInstance ().SetEmailStutasFlag (_ItemData.id, (int)EmailStutas.Email_Stutas_Looked);
 			SaveData.GetInstance ().SaveEmailData ();
 			NotificationCenter.GetInstance ().PostDispatchEvent ((uint)NotificationMsgType.NMT_Update_EmailSuperscript);
 		}
 
 		// The button is disabled only when status is 2 and the reward flag is also set.
-		if ( saveData.Stutas == 2 && saveData.Reward) {
+		if ( saveData.Stutas == (int)EmailStutas.Email_Stutas_Reward && saveData.Reward) {
 			_RewardBtn.GetComponent<Button> ().interactable = false;
 			_RewardBtn.GetComponent<ImageGray> ().IsGray = true;
 			_RewardBtn.GetComponentInChildren<Gradient> ().IsGray1 = true;
@@ -96,7 +96,7 @@ public class UIEmailContent : MonoBehaviour {
 	/// </summary>
 	public void ClickRewardBtn(){
 		UILayer.ShowRewardDialog (_ItemData.content.Reward);
-		SaveData.GetInstance ().SetEmailStutasFlag (_ItemData.id, 2);
+		SaveData.GetInstance ().SetEmailStutasFlag (_ItemData.id, (int)EmailStutas.Email_Stutas_Reward);
 		SaveData.GetInstance ().SetEmailRewardFlag (_ItemData.id, true);
 		SaveData.GetInstance ().SaveEmailData ();
 		

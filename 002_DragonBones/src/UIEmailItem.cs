@@ -33,7 +33,7 @@ public class UIEmailItem : MonoBehaviour {
 	}
 
 	void NMT_Update(Notification msg){
-		if (SaveData.GetInstance ().GetEmailItemData (_ItemData.id).Stutas == 3) {
+		if (SaveData.GetInstance ().GetEmailItemData (_ItemData.id).Stutas == (int)EmailStutas.Email_Stutas_Del) {
 			GameObject.Destroy (this.gameObject);
 			return;
 		}

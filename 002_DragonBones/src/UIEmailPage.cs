@@ -25,7 +25,7 @@ public class UIEmailPage : TablePage {
 		}
 		for (int i = 0; i < datas.Count; i++) {
 			GameObject go = null;
-			if (datas [i].flag == _EmailTypeValue && SaveData.GetInstance ().GetEmailItemData (datas [i].id).Stutas != 3) {
+			if (datas [i].flag == _EmailTypeValue && SaveData.GetInstance ().GetEmailItemData (datas [i].id).Stutas != (int)EmailStutas.Email_Stutas_Del) {
 				go = GameObject.Instantiate (_ItemPrefab, _Content) as GameObject;
 				go.GetComponent<UIEmailItem> ().ItemData = datas [i];
 			}

@@ -10,7 +10,7 @@ public class UIFristPay : MonoBehaviour {
 	void Start () {
 		int stutas = SaveData.GetInstance ().GetGameOtherData ().FristPay;
 		//0-没充值过 1-可以领取 2-已领取过
-		if (stutas == 2) {
+		if (stutas == (int)FristPayStutas.FristPay_Geted) {
 			// An already claimed bonus greys the button as soon as the screen opens.
 			m_GetBtn.GetComponent<Button> ().interactable = false;
 			m_GetBtn.GetComponent<ImageGray> ().IsGray = true;
@@ -21,9 +21,9 @@ public class UIFristPay : MonoBehaviour {
 	public void ClickGetBtn(){
 		int stutas = SaveData.GetInstance ().GetGameOtherData ().FristPay;
 		//0-没充值过 1-可以领取 2-已领取过
-		if (stutas == 0) {
+		if (stutas == (int)FristPayStutas.FristPay_Null) {
 			UILayer.ShowShopDialog (0);
-		} else if (stutas == 1) {
+		} else if (stutas == (int)FristPayStutas.FristPay_Payed) {
 			// Fixed bundle: 100 gems, 200 gold and 1 of plane 10113.
 			List<ObjectData> rewardlist = new List<ObjectData> ();
 
@@ -44,7 +44,7 @@ public class UIFristPay : MonoBehaviour {
 
 			
 			// Set to 2 and saved before the dialog opens, so the bundle can be claimed only once.
-			SaveData.GetInstance ().GetGameOtherData ().FristPay = 2;
+			SaveData.GetInstance ().GetGameOtherData ().FristPay = (int)FristPayStutas.FristPay_Geted;
 			SaveData.GetInstance ().SaveGameOtherData ();
 			UILayer.ShowRewardDialog (rewardlist);
 			ClickCloseBtn();

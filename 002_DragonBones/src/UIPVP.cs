@@ -6,7 +6,7 @@ public class UIPVP : MonoBehaviour
 
     public void ClickDldBtn()
     {
-        GameManange.GetInstance().CurGameMode.Mode = 3;
+        GameManange.GetInstance().CurGameMode.Mode = (int)GameModel.GameMode_Dld;
         SceneManager.LoadScene("LoadScene");
     }
 
@@ -16,13 +16,13 @@ public class UIPVP : MonoBehaviour
     /// </summary>
     public void Click5V5Btn()
     {
-        GameManange.GetInstance().CurGameMode.Mode = 4;
+        GameManange.GetInstance().CurGameMode.Mode = (int)GameModel.GameMode_5Vs5;
         UILayer.ShowTeamReadyDialog(5);
     }
 
     public void Click3V3Btn()
     {
-        GameManange.GetInstance().CurGameMode.Mode = 5;
+        GameManange.GetInstance().CurGameMode.Mode = (int)GameModel.GameMode_3Vs3;
         UILayer.ShowTeamReadyDialog(3);
     }
 

@@ -78,7 +78,7 @@ public class UIPVR : MonoBehaviour
 
     public void ClickStartBtn()
     {
-        GameManange.GetInstance().CurGameMode.Mode = 6;
+        GameManange.GetInstance().CurGameMode.Mode = (int)GameModel.GameMode_RankMatch;
         SceneManager.LoadScene("LoadScene");
     }
 }

@@ -22,7 +22,7 @@ public class UIResult : MonoBehaviour
     protected void ShowSupplyRewardDialog()
     {
         // Supply boxes are only granted in modes 4, 5 and 6.
-        if(GameManange.GetInstance().CurGameMode.Mode == 4|| GameManange.GetInstance().CurGameMode.Mode == 5|| GameManange.GetInstance().CurGameMode.Mode == 6)
+        if(GameManange.GetInstance().CurGameMode.Mode == (int)GameModel.GameMode_5Vs5|| GameManange.GetInstance().CurGameMode.Mode == (int)GameModel.GameMode_3Vs3|| GameManange.GetInstance().CurGameMode.Mode == (int)GameModel.GameMode_RankMatch)
         {
             int index = 0;
             // Range returns 1 to 100; rolls above 50 leave index at 0, so grade 0 is the fallback
@@ -151,7 +151,7 @@ public class UIResult : MonoBehaviour
         int mode = GameManange.GetInstance().CurGameMode.Mode;
         // Modes other than 0, 1 and 2 add the collected prop count to shared and lifetime prop
         // tasks.
-        if (mode != 0 && mode != 1 && mode != 2)
+        if (mode != (int)GameModel.GameModel_PVE_Simple && mode != (int)GameModel.GameModel_PVE_Normal && mode != (int)GameModel.GameModel_PVE_Hard)
         {
             //活动任务——所有人夺宝数之和达到50个
             SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_All_GamePropCount, attr.PropCount);

@@ -218,7 +218,7 @@ public class UIResultRank : UIResult
         {
             // Ads are only shown while FristPay is 0.
             int fp=SaveData.GetInstance().GetGameOtherData().FristPay;
-            if(fp == 0)
+            if(fp == (int)FristPayStutas.FristPay_Null)
             {
                 // The ready check is a string and is tested for containing "true".
                 if (Platform.VideoAdIsReady().Contains("true"))

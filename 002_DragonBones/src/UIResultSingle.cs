@@ -144,11 +144,11 @@ public class UIResultSingle : MonoBehaviour
     {
         AudioController.GetInstance().PlaySound("Button");
         // Mode 3 reopens the PVP dialog, mode 6 the PVR dialog, and any other mode the PVE dialog.
-        if(GameManange.GetInstance().CurGameMode.Mode == 3)
+        if(GameManange.GetInstance().CurGameMode.Mode == (int)GameModel.GameMode_Dld)
         {
             UILayer.ShowPVPDialog();
         }
-        else if(GameManange.GetInstance().CurGameMode.Mode == 6)
+        else if(GameManange.GetInstance().CurGameMode.Mode == (int)GameModel.GameMode_RankMatch)
         {
             UILayer.ShowPVRDialog();
         }

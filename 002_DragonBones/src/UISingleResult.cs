@@ -96,7 +96,7 @@ public class UISingleResult : UIResult {
         if (_TouchFlag.gameObject.activeSelf) {
             int fristPayFlag = SaveData.GetInstance().GetGameOtherData().FristPay;
             // Ads are offered only while FristPay is 0.
-            if (fristPayFlag == 0) {
+            if (fristPayFlag == (int)FristPayStutas.FristPay_Null) {
                 if (Platform.VideoAdIsReady().Contains("true")) {
                     Platform.IsVideoReward = false;
                     Platform.ShowVideo();

@@ -15,7 +15,7 @@ public class VSModeUI : MonoBehaviour {
     void Start() {
         int mode = GameManange.GetInstance().CurGameMode.Mode;
         // Other modes deactivate the panel, so the Update calls still change the hidden texts.
-        if (mode != 4 && mode != 5) {
+        if (mode != (int)GameModel.GameMode_5Vs5 && mode != (int)GameModel.GameMode_3Vs3) {
             this.gameObject.SetActive(false);
             return;
         }
