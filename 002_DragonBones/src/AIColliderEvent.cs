@@ -9,10 +9,10 @@ public class AIColliderEvent : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D other)
     {
 
-        if (other.name.Contains("Wall"))
+        if (other.name.Contains(Constants.Map_Wall_Name))
         {
             PlayerHitWall(other);
-        }else if(other.name.Contains("Plane"))
+        }else if(other.name.Contains(Constants.Plane_Object_Name))
         {
             PlaneHitPlane(other);
         }

@@ -7,7 +7,7 @@ public class BulletColliderEvent : MonoBehaviour {
     /// </summary>
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if (other.name.Contains("Plane"))
+        if (other.name.Contains(Constants.Plane_Object_Name))
         {
             BulletHitPlane(other);
         }
@@ -64,7 +64,7 @@ public class BulletColliderEvent : MonoBehaviour {
                 }
                 TargetAttr.TotalKill++;
                 TargetAttr.ContinuityKill++;
-                TargetAttr.TotalScore += 100;
+                TargetAttr.TotalScore += Constants.BaseOne_Score;
                 KillTipsManager.Instance.addKillMessage(TargetAttr.ContinuityKill, TargetAttr.PlayerName, PlaneAttr.PlayerName);
             }
             PlaneAttr.TotalDieTimes++;

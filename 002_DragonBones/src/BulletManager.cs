@@ -27,8 +27,8 @@ public class BulletManager : MonoBehaviour {
     {
         for(int iIndex = 0; iIndex < _BulletPrefab.Count; iIndex++)
         {
-            // Makes 10 bullets of each type up front.
-            for(int iIndex1 = 0; iIndex1 < 10; iIndex1++)
+            // Makes Game_Max_Bullet (10) bullets of each type up front.
+            for(int iIndex1 = 0; iIndex1 < Constants.Game_Max_Bullet; iIndex1++)
             {
                 InstantiateBullet(_BulletPrefab[iIndex], _BulletLayer[iIndex].transform);
             }

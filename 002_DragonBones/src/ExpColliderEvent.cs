@@ -4,11 +4,11 @@ public class ExpColliderEvent : MonoBehaviour {
 
     private void OnTriggerEnter2D(Collider2D other)
     {
-        if(other.name.Contains("Plane"))
+        if(other.name.Contains(Constants.Plane_Object_Name))
         {
             ExpHitPlane(other);
         }
-        else if(other.name.Contains("MagnetArea"))
+        else if(other.name.Contains(Constants.Magnet_Area_Name))
         {
             ExpHitMagnet(other);
         }

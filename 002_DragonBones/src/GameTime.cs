@@ -8,7 +8,7 @@ public class GameTime : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // 300 seconds is a 5:00 round.
-        _TimeCount = 300;
+        _TimeCount = Constants.Game_Play_Time;
         StartCoroutine(UpdateTime());
     }
     private IEnumerator UpdateTime()

@@ -8,10 +8,10 @@ public class PlaneColliderEvent : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D other)
     {
 
-        if (other.name.Contains("Wall"))
+        if (other.name.Contains(Constants.Map_Wall_Name))
         {
             PlaneHitWall(other);
-        }else if(other.name.Contains("Plane"))
+        }else if(other.name.Contains(Constants.Plane_Object_Name))
         {
             PlaneHitPlane(other);
         }
@@ -77,7 +77,7 @@ public class PlaneColliderEvent : MonoBehaviour {
             atr.TotalKill += 1;
             atr.ContinuityKill += 1;
 
-            atr.TotalScore += 100;
+            atr.TotalScore += Constants.BaseOne_Score;
             KillTipsManager.Instance.addKillMessage(atr.ContinuityKill, atr.PlayerName, oatr.PlayerName);
 
         }
@@ -88,7 +88,7 @@ public class PlaneColliderEvent : MonoBehaviour {
             transform.parent.GetComponent<PlayerController>().ShowDieAnimate();
             oatr.TotalKill += 1;
             oatr.ContinuityKill += 1;
-            oatr.TotalScore += 100;
+            oatr.TotalScore += Constants.BaseOne_Score;
             KillTipsManager.Instance.addKillMessage(oatr.ContinuityKill, oatr.PlayerName, atr.PlayerName);
         }
         else if (!atr.PlayerShield && !oatr.PlayerShield)
@@ -103,7 +103,7 @@ public class PlaneColliderEvent : MonoBehaviour {
                 oatr.TotalKill += 1;
                 oatr.ContinuityKill += 1;
 
-                oatr.TotalScore += 100;
+                oatr.TotalScore += Constants.BaseOne_Score;
                 KillTipsManager.Instance.addKillMessage(oatr.ContinuityKill, oatr.PlayerName, atr.PlayerName);
 
                 atr.PlayerBlood = 0;
@@ -118,7 +118,7 @@ public class PlaneColliderEvent : MonoBehaviour {
                 atr.TotalKill += 1;
                 atr.ContinuityKill += 1;
 
-                atr.TotalScore += 100;
+                atr.TotalScore += Constants.BaseOne_Score;
                 KillTipsManager.Instance.addKillMessage(atr.ContinuityKill, atr.PlayerName, oatr.PlayerName);
 
                 oatr.PlayerBlood = 0;

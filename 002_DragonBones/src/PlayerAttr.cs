@@ -78,18 +78,18 @@ public class PlayerAttr : MonoBehaviour {
         {
             // Each level takes 100 exp, and the display shows level plus one. 250 exp shows level
             // 3 with a bar at 50; at 1500 or more it is capped at 15 with a full bar.
-            int leval = _NowExp / 100;
+            int leval = _NowExp / Constants.Game_Base_Max_Exp;
             _NowExp = value;
-            int nowLeval = _NowExp / 100;
-            int nowExpValue = _NowExp % 100;
+            int nowLeval = _NowExp / Constants.Game_Base_Max_Exp;
+            int nowExpValue = _NowExp % Constants.Game_Base_Max_Exp;
 
             if (nowLeval> leval) {
                 GameWorld.Instance.GetPlayerUILayer().ShowLevelUpText(Camera.main.WorldToScreenPoint(transform.position));
             }
 
-            if (nowLeval>= 15) {
-                nowLeval = 15;
-                nowExpValue = 100;
+            if (nowLeval>= Constants.Game_Max_Level) {
+                nowLeval = Constants.Game_Max_Level;
+                nowExpValue = Constants.Game_Base_Max_Exp;
             }
             else {
                 nowLeval += 1;
@@ -143,7 +143,7 @@ public class PlayerAttr : MonoBehaviour {
     public float PlayerSpeedRatio()
     {
         // A speed of 200 gives a ratio of 1.
-        return _PlayerSpeed*0.005f;
+        return _PlayerSpeed*Constants.PlaneMoveSpeedRatio;
     }
 
     public float PlayerBlood
@@ -173,7 +173,7 @@ public class PlayerAttr : MonoBehaviour {
     }
 
     public float GetPlayerHurtRatio() {
-        return  _PlayerHurt * 0.5f;
+        return  _PlayerHurt * Constants.PlaneAttackValueRatio;
     }
 
 
@@ -185,7 +185,7 @@ public class PlayerAttr : MonoBehaviour {
 
     public float GetPlayerAttackSpeedRatio() {
         // An attack speed of 0 gives 0.3, and 700 gives 1.0.
-        return (_PlayerAttackSpeed * 0.001f) + 0.3f;
+        return (_PlayerAttackSpeed * Constants.PlaneAttackSpeedRatio) + 0.3f;
     }
 
     public float PlayerEnergy
@@ -345,7 +345,7 @@ public class PlayerAttr : MonoBehaviour {
         set {
             _IsMagnet = value;
 
-            Transform trans = transform.Find("MagnetArea");
+            Transform trans = transform.Find(Constants.Magnet_Area_Name);
             if (trans) {
                 trans.gameObject.SetActive(_IsMagnet);
                 if (_IsMagnet) {
@@ -403,7 +403,7 @@ public class PlayerAttr : MonoBehaviour {
 
     public void InitConfigAttr()
     {
-        _PlaneConfig = transform.Find("Plane").GetComponent<PlaneConfigAttr>();
+        _PlaneConfig = transform.Find(Constants.Plane_Object_Name).GetComponent<PlaneConfigAttr>();
 
         PlayerSpeed = _PlaneConfig.BaseSpeed;
         // Starting health is half of the sum of max blood, max energy and energy speed: 100, 50

@@ -37,7 +37,7 @@ public class PlayerController : MonoBehaviour {
 	public void SetPlane(GameObject prefab, Transform transform)
 	{
 		_NowPlane = Instantiate (prefab, transform);
-		_NowPlane.name = "Plane";
+		_NowPlane.name = Constants.Plane_Object_Name;
 		_NowPlane.GetComponent<Plane> ().SetNormalColor ();
 	}
 

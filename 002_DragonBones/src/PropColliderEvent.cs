@@ -3,9 +3,9 @@ using UnityEngine;
 public class PropColliderEvent : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D other) {
-		if (other.name.Contains ("Plane")) {
+		if (other.name.Contains (Constants.Plane_Object_Name)) {
 			PropHitPlayer (other);
-		} else if (other.name.Contains ("MagnetArea")) {
+		} else if (other.name.Contains (Constants.Magnet_Area_Name)) {
 			PropHitMagnet (other);
 		}
 	}

@@ -223,8 +223,8 @@ public class SaveData
 
     private void DeserializeBadgeJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Badge.json");
-        string path = FilePathName.Save_Path + "Badge.json";
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Badge_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Badge_Save_File_Name;
         BadgeDataSD mlist;
         mlist = IOHelper.ReadSaveData<BadgeDataSD>(path);
         if (mlist!=null){
@@ -239,7 +239,7 @@ public class SaveData
 
     public void SaveBadgeData()
     {
-        string path = FilePathName.Save_Path + "Badge.json";
+        string path = FilePathName.Save_Path + FilePathName.Badge_Save_File_Name;
         IOHelper.WriteData<BadgeDataSD>(path, _BadgeData);
     }
 
@@ -250,8 +250,8 @@ public class SaveData
     // 反序列化SpecialPropJson
     private void DeserializeSpecialPropJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "SpecialProp.json");
-        string path = FilePathName.Save_Path + "SpecialProp.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.SpecialProp_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.SpecialProp_Save_File_Name; //拼接指定文件路径
         List<ObjectData> mlist;
         mlist = IOHelper.ReadSaveData<List<ObjectData>>(path);//反序列化
         if (mlist != null)
@@ -303,7 +303,7 @@ public class SaveData
 
     public void SaveSpecialPropData()
     {
-        string path = FilePathName.Save_Path + "SpecialProp.json";
+        string path = FilePathName.Save_Path + FilePathName.SpecialProp_Save_File_Name;
         IOHelper.WriteData<List<ObjectData>>(path, _SpecialPropData);
     }
 
@@ -314,8 +314,8 @@ public class SaveData
     // 反序列化GameOtherJson
     private void DeserializeGameOtherDataJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "GameOther.json");
-        string path = FilePathName.Save_Path + "GameOther.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.GameOther_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.GameOther_Save_File_Name; //拼接指定文件路径
         GameOtherDataSD mlist;
         mlist = IOHelper.ReadSaveData<GameOtherDataSD>(path);//反序列化
         if (mlist != null)
@@ -352,7 +352,7 @@ public class SaveData
 
     public void SaveGameOtherData()
     {
-        string path = FilePathName.Save_Path + "GameOther.json";
+        string path = FilePathName.Save_Path + FilePathName.GameOther_Save_File_Name;
         IOHelper.WriteData<GameOtherDataSD>(path, _GameOtherData);
     }
 
@@ -363,8 +363,8 @@ public class SaveData
     // 反序列化CareerJson
     private void DeserializeCareerJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Career.json");
-        string path = FilePathName.Save_Path + "Career.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Career_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Career_Save_File_Name; //拼接指定文件路径
         CareerDataSD mlist;
         mlist = IOHelper.ReadSaveData<CareerDataSD>(path);//反序列化
         if (mlist != null)
@@ -380,7 +380,7 @@ public class SaveData
 
     public void SaveCareerData()
     {
-        string path = FilePathName.Save_Path + "Career.json";
+        string path = FilePathName.Save_Path + FilePathName.Career_Save_File_Name;
         IOHelper.WriteData<CareerDataSD>(path, _CareerData);
     }
 
@@ -391,8 +391,8 @@ public class SaveData
     // 反序列化TaskJson
     private void DeserializeTaskJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Task.json");
-        string path = FilePathName.Save_Path + "Task.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Task_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Task_Save_File_Name; //拼接指定文件路径
         List<TaskDataSD> mlist;
         mlist = IOHelper.ReadSaveData<List<TaskDataSD>>(path);//反序列化
         if (mlist != null)
@@ -430,7 +430,7 @@ public class SaveData
 
     public void SaveTaskData()
     {
-        string path = FilePathName.Save_Path + "Task.json";
+        string path = FilePathName.Save_Path + FilePathName.Task_Save_File_Name;
         IOHelper.WriteData<List<TaskDataSD>>(path, _TaskData);
     }
 
@@ -457,8 +457,8 @@ public class SaveData
     // 反序列化DailyTaskJson
     private void DeserializeDailyTaskJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "DailyTask.json");
-        string path = FilePathName.Save_Path + "DailyTask.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.DailyTask_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.DailyTask_Save_File_Name; //拼接指定文件路径
         List<DailyTaskItemSD> mlist;
         mlist = IOHelper.ReadSaveData<List<DailyTaskItemSD>>(path);//反序列化
         if (mlist != null)
@@ -491,7 +491,7 @@ public class SaveData
 
     public void SaveDailyTask()
     {
-        string path = FilePathName.Save_Path + "DailyTask.json";
+        string path = FilePathName.Save_Path + FilePathName.DailyTask_Save_File_Name;
         IOHelper.WriteData<List<DailyTaskItemSD>>(path, _DailyTask);
     }
 
@@ -509,8 +509,8 @@ public class SaveData
     // 反序列化Land7DayJson
     private void DeserializeLand7DayJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Land7Day.json");
-        string path = FilePathName.Save_Path + "Land7Day.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Land7Day_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Land7Day_Save_File_Name; //拼接指定文件路径
         Land7DaySD mlist;
         mlist = IOHelper.ReadSaveData<Land7DaySD>(path);//反序列化
         if (mlist != null)
@@ -521,7 +521,7 @@ public class SaveData
 
     public void SaveLand7DayData()
     {
-        string path = FilePathName.Save_Path + "Land7Day.json";
+        string path = FilePathName.Save_Path + FilePathName.Land7Day_Save_File_Name;
         IOHelper.WriteData<Land7DaySD>(path, _Land7Day);
     }
 
@@ -532,8 +532,8 @@ public class SaveData
     // 反序列化每日任务宝箱Json
     private void DeserializeDailyTaskBoxJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "DailyTaskBox.json");
-        string path = FilePathName.Save_Path + "DailyTaskBox.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.DailyTaskBox_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.DailyTaskBox_Save_File_Name; //拼接指定文件路径
         List<DailyTaskBoxSD> mlist;
         mlist = IOHelper.ReadSaveData<List<DailyTaskBoxSD>>(path);//反序列化
         if (mlist != null)
@@ -567,7 +567,7 @@ public class SaveData
         DailyTaskBoxSD mitem = GetDailyTaskBoxWithIndex(index);
         mitem.IsReward = stutas;
 
-        string path = FilePathName.Save_Path + "DailyTaskBox.json";
+        string path = FilePathName.Save_Path + FilePathName.DailyTaskBox_Save_File_Name;
         IOHelper.WriteData<List<DailyTaskBoxSD>>(path, _DailyTaskBox);
     }
 
@@ -583,8 +583,8 @@ public class SaveData
     // 反序列化飞机Json
     private void DeserializePlaneJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Plane.json");
-        string path = FilePathName.Save_Path + "Plane.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Plane_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Plane_Save_File_Name; //拼接指定文件路径
         List<PlaneSD> mlist;
         mlist = IOHelper.ReadSaveData<List<PlaneSD>>(path);//反序列化
         if (mlist != null)
@@ -634,7 +634,7 @@ public class SaveData
 
     public void SavePlane()
     {
-        string path = FilePathName.Save_Path + "Plane.json";
+        string path = FilePathName.Save_Path + FilePathName.Plane_Save_File_Name;
         IOHelper.WriteData<List<PlaneSD>>(path, _PlaneData);
     }
 
@@ -645,8 +645,8 @@ public class SaveData
     // 反序列化背包Json
     private void DeserializePackItemJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Pack.json");
-        string packpath = FilePathName.Save_Path + "Pack.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Pack_Save_File_Name);
+        string packpath = FilePathName.Save_Path + FilePathName.Pack_Save_File_Name; //拼接指定文件路径
         List<PackItemDataSD> mlist;
         mlist = IOHelper.ReadSaveData<List<PackItemDataSD>>(packpath);//反序列化
         if (mlist != null)
@@ -744,7 +744,7 @@ public class SaveData
 
     public void SavePackData()
     {
-        string path = FilePathName.Save_Path + "Pack.json";
+        string path = FilePathName.Save_Path + FilePathName.Pack_Save_File_Name;
         IOHelper.WriteData<List<PackItemDataSD>>(path, _PackData);
     }
 
@@ -755,8 +755,8 @@ public class SaveData
     // 反序列化成就奖励Json
     private void DeserializeAchGradeJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "AchGrade.json");
-        string path = FilePathName.Save_Path + "AchGrade.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.AchGrade_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.AchGrade_Save_File_Name; //拼接指定文件路径
         List<AchGradeDataSD> mlist;
         mlist = IOHelper.ReadSaveData<List<AchGradeDataSD>>(path);//反序列化
         if (mlist != null)
@@ -808,7 +808,7 @@ public class SaveData
 
     public void SaveAchGradeData()
     {
-        string path = FilePathName.Save_Path + "AchGrade.json";
+        string path = FilePathName.Save_Path + FilePathName.AchGrade_Save_File_Name;
         IOHelper.WriteData<List<AchGradeDataSD>>(path, _AchGradeData);
     }
 
@@ -819,8 +819,8 @@ public class SaveData
     // 反序列化成就Json
     private void DeserializeAchJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Ach.json");
-        string path = FilePathName.Save_Path + "Ach.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Ach_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Ach_Save_File_Name; //拼接指定文件路径
         List<AchDataSD> mlist;
         mlist = IOHelper.ReadSaveData<List<AchDataSD>>(path);//反序列化
         if (mlist != null)
@@ -931,7 +931,7 @@ public class SaveData
 
     public void SaveAchData()
     {
-        string path = FilePathName.Save_Path + "Ach.json";
+        string path = FilePathName.Save_Path + FilePathName.Ach_Save_File_Name;
         IOHelper.WriteData<List<AchDataSD>>(path, _AchData);
     }
 
@@ -942,8 +942,8 @@ public class SaveData
     // 反序列化SupplyBoxJson
     private void DeserializeSupplyBoxJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "SupplyBox.json");
-        string path = FilePathName.Save_Path + "SupplyBox.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.SupplyBox_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.SupplyBox_Save_File_Name; //拼接指定文件路径
         List<SupplyBoxDataSD> mlist;
         mlist = IOHelper.ReadSaveData<List<SupplyBoxDataSD>>(path);//反序列化
         if (mlist != null)
@@ -1001,7 +1001,7 @@ public class SaveData
 
     public void SaveSupplyBoxData()
     {
-        string path = FilePathName.Save_Path + "SupplyBox.json";
+        string path = FilePathName.Save_Path + FilePathName.SupplyBox_Save_File_Name;
         IOHelper.WriteData<List<SupplyBoxDataSD>>(path, _SupplyBoxData);
     }
 
@@ -1011,8 +1011,8 @@ public class SaveData
 
     private void DeserializeEmailJson()
     {
-        IOHelper.CreateDirAndFile(FilePathName.Save_Path, "Email.json");
-        string path = FilePathName.Save_Path + "Email.json"; //拼接指定文件路径
+        IOHelper.CreateDirAndFile(FilePathName.Save_Path, FilePathName.Email_Save_File_Name);
+        string path = FilePathName.Save_Path + FilePathName.Email_Save_File_Name; //拼接指定文件路径
         List<EmailItemSD> mlist;
         mlist = IOHelper.ReadSaveData<List<EmailItemSD>>(path);//反序列化
         if (mlist != null)
@@ -1065,7 +1065,7 @@ public class SaveData
 
     public void SaveEmailData()
     {
-        string path = FilePathName.Save_Path + "Email.json";
+        string path = FilePathName.Save_Path + FilePathName.Email_Save_File_Name;
         IOHelper.WriteData<List<EmailItemSD>>(path, _EmailData);
     }
 

@@ -3,7 +3,7 @@ using UnityEngine;
 public class ShieldColliderEvent : MonoBehaviour {
 
 	void OnTriggerEnter2D (Collider2D other) {
-		if (other.name.Contains ("Bullet")) {
+		if (other.name.Contains (Constants.Bullet_Object_Name)) {
 			ShieldHitBullet (other);
 		}
 	}

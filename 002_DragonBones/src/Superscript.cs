@@ -215,7 +215,7 @@ public class Superscript
         int times = SaveData.GetInstance().GetTaskValueWithID((int)TaskID.TaskID_Week_WeekAct).Times;
         for (int i = 0; i < 2; i++)
         {
-            DailyTaskBoxSD DailyTaskBoxData = SaveData.GetInstance().GetDailyTaskBoxWithIndex(i + 6);
+            DailyTaskBoxSD DailyTaskBoxData = SaveData.GetInstance().GetDailyTaskBoxWithIndex(i + UIDailyTasks.Week_Base_Index);
             if (times >= TaskTimes[i] && !DailyTaskBoxData.IsReward)
             {
                 return true;

@@ -178,7 +178,7 @@ public class UIPlaneUp : MonoBehaviour
     {
         // Stats are scaled by 1000, so 450 gives a vertex distance of 0.45. Both star and bar
         // restart from 0 and tween over half a second.
-        float val = value / 1000;
+        float val = value / Constants.Plane_Attr_Value_Max;
         _PlaneAttrStar.VerticesDistances[i] = 0;
         DOTween.To(() => _PlaneAttrStar.VerticesDistances[i], x =>
         {
@@ -188,7 +188,7 @@ public class UIPlaneUp : MonoBehaviour
 
     void UpdatePlaneAttrBarValue(int i, float value, float step)
     {
-        float val = value / 1000;
+        float val = value / Constants.Plane_Attr_Value_Max;
         _PlaneAttr[i]._Image.fillAmount = 0;
         DOTween.To(() => _PlaneAttr[i]._Image.fillAmount, x =>
         {

@@ -17,7 +17,7 @@ public class UISetName : MonoBehaviour
     /// </summary>
     void Start()
     {
-        TextAsset cfg=Resources.Load(FilePathName.Config_Path+"ShieldedWord") as TextAsset;
+        TextAsset cfg=Resources.Load(FilePathName.Config_Path+FilePathName.ShieldedWord_Config_File_Name) as TextAsset;
         _Text=cfg.text.Split(';');
     }
 

@@ -90,7 +90,7 @@ public class UIShowPlane : MonoBehaviour
     {
         // Config attributes are scaled by 1000, so 750 becomes 0.75 for both the polygon vertex
         // distance and the image fill amount.
-        float v = value / 1000f;
+        float v = value / Constants.Plane_Attr_Value_Max;
         // Reset to zero first so the 0.5 second tween always grows from empty.
         _PlaneAttrStar.VerticesDistances[i] = 0f;
         DOTween.To(() => _PlaneAttrStar.VerticesDistances[i], x => _PlaneAttrStar.VerticesDistances[i] = x,
