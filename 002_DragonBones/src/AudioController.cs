@@ -34,10 +34,8 @@ public class AudioController : MonoBehaviour
         {
             Destroy(transform.gameObject);
         }
-        bool MusicStatus = SaveData.GetInstance().GetGameOtherData().MusicStutas;
-        SetMusicStutas(MusicStatus);
-        MusicStatus = SaveData.GetInstance().GetGameOtherData().SoundStutas;
-        SetSoundStutas(MusicStatus);
+        SetMusicStutas(SaveData.GetInstance().GetGameOtherData().MusicStutas);
+        SetSoundStutas(SaveData.GetInstance().GetGameOtherData().SoundStutas);
     }
 
     void Start()

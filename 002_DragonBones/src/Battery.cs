@@ -139,8 +139,8 @@ public class Battery : MonoBehaviour {
         bullet.GetComponent<BulletController>().Show(TargetAttr.PlayerID, transform.position, (transform.position - transform.parent.position).normalized * _AttackArea, TargetAttr.PlayerSpeedRatio() + 2.5f, TargetPlane.transform.localEulerAngles, iIconIndex, (int)BulletType.Bullet_Type_ElectricBall);
     }
     /// <summary>
-    /// Icon 0 is player 100, 1 is a friend, 2 is anyone else; Bullet.SetIconImg picks its sprite
-    /// from this index.
+    /// Icon 0 is player 100, 1 is a friend, 2 is anyone else; the index is handed to
+    /// BulletController.Show.
     /// </summary>
     private int GetBulletIconIndex(PlayerAttr attr)
     {

@@ -23,7 +23,7 @@ public class ExpManager : MonoBehaviour {
     {
         return GameObject.Instantiate(_ExpPrefab, GameWorld.Instance.ExpLayer.transform);
     }
-    public GameObject GetCanUsedProp()
+    public GameObject GetCanUsedExp()
     {
         // Scans this object's children but creates new ones under ExpLayer, so the two must be the
         // same transform for reuse to work.
@@ -37,7 +37,7 @@ public class ExpManager : MonoBehaviour {
     }
     private void CreateExp()
     {
-        GameObject exp = GetCanUsedProp();
+        GameObject exp = GetCanUsedExp();
         if(exp)
         {
             // The icon index also becomes ExpType, so the icon order sets the exp value.
@@ -66,7 +66,7 @@ public class ExpManager : MonoBehaviour {
         grade = 5; //默认最大
         for(int iIndex = 0; iIndex < grade; iIndex++)
         {
-            GameObject exp = GetCanUsedProp();
+            GameObject exp = GetCanUsedExp();
             if (exp)
             {
                 int iIconIndex = Random.Range(0, _IconList.Count);

@@ -17,7 +17,7 @@ public class Gradient : BaseMeshEffect
     /// Luma weights for greyscale, so pure red (1,0,0) becomes 0.299 grey.
     /// </summary>
     private Vector3 _NowColor = new Vector3(0.299f, 0.587f, 0.114f);
-    private bool IsGray = false;
+    private bool _IsGray = false;
 
     //渐变起始色
     public Color TopColor
@@ -35,9 +35,9 @@ public class Gradient : BaseMeshEffect
     }
 
     //变灰
-    public bool IsGray1{
-        get { return IsGray; }
-        set { IsGray = value; Reflush(); }
+    public bool IsGray{
+        get { return _IsGray; }
+        set { _IsGray = value; Reflush(); }
     }
 
     public void Reflush()
@@ -91,7 +91,7 @@ public class Gradient : BaseMeshEffect
             float _uiElementHeight = _topY - _bottomY;
             Color top = _TopColor;
             Color bottom = _BottomColor;
-            if (IsGray)
+            if (_IsGray)
             {
                 Vector3 testNowColor = new Vector3(_TopColor.r, _TopColor.g, _TopColor.b);
                 float dot = Vector3.Dot(testNowColor, _NowColor);

@@ -30,7 +30,7 @@ public class LoadScene : MonoBehaviour {
     {
         // Unity reports progress only up to 0.9 while activation is held back, so 1/0.9 stretches
         // that range to fill the bar: 0.45 shows as half full.
-        _LoadProgress.fillAmount = 1.1111112f*_Async.progress;
+        _LoadProgress.fillAmount = (1f / 0.9f) * _Async.progress;
 
         if (_Async.progress >= 0.9f)
         {

@@ -54,19 +54,18 @@ public class NotificationCenter
     {
         if (!HasEventListener(eventKey))
         {
-            // Seeds the key with null so the indexer read below does not throw. Combine(null,
-            // listener) yields the listener itself.
-            NotificationDelegate listenerList = null;
-            _EventListeners[eventKey] = listenerList;
+            // Seeds the key with null so the indexer read below does not throw. Adding a listener
+            // to null yields the listener itself.
+            _EventListeners[eventKey] = null;
         }
         // Adding the same listener twice makes it run twice per post.
-        _EventListeners[eventKey] = (NotificationDelegate)Delegate.Combine(_EventListeners[eventKey], listener);
+        _EventListeners[eventKey] += listener;
     }
 
     public void RemoveEventListener(uint eventKey, NotificationDelegate listener)
     {
         if (!HasEventListener(eventKey)) return;
-        _EventListeners[eventKey] = (NotificationDelegate)Delegate.Remove(_EventListeners[eventKey], listener);
+        _EventListeners[eventKey] -= listener;
         // Drops the key once its last listener is gone, so HasEventListener means at least one
         // listener is attached.
         if (_EventListeners[eventKey] == null) RemoveEventListener(eventKey);

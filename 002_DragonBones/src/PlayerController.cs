@@ -46,15 +46,14 @@ public class PlayerController : MonoBehaviour {
 		GameObject nowLayer = GameWorld.Instance.PlaneUILayer;
 		_PlayerAttrUI = Instantiate (_PlayerAttrUIPrefab, nowLayer.transform);
 		_PlayerAttrUI.GetComponent<PlayerAttrUI> ().SetTargetPlayer (this.gameObject);
-		PlayerAttr playerAttr = this.gameObject.GetComponent<PlayerAttr> ();
-		return playerAttr;
+		return this.gameObject.GetComponent<PlayerAttr> ();
 	}
 
 	public virtual GameObject InitSmallPlane()
 	{
-		GameObject gameObject = Instantiate (_SmallPlanePrefab, GameWorld.Instance.SmallMapLayer.transform);
-		gameObject.GetComponent<SmallPlane> ().SetTarget (this.transform);
-		return gameObject;
+		GameObject smallPlane = Instantiate (_SmallPlanePrefab, GameWorld.Instance.SmallMapLayer.transform);
+		smallPlane.GetComponent<SmallPlane> ().SetTarget (this.transform);
+		return smallPlane;
 	}
 
 

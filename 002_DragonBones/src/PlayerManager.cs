@@ -127,10 +127,10 @@ public class PlayerManager : MonoBehaviour {
 	public void InstantiateSheild(Transform obj,int id,bool stutas)
 	{
 		if (stutas) {
-			GameObject gameObject = Instantiate (_ShieldPrefab, obj);
-			gameObject.name = "A1004";
-			gameObject.GetComponent<A1004> ().ID = id;
-			gameObject.GetComponent<A1004> ().TotaleTime = 5f;
+			GameObject shield = Instantiate (_ShieldPrefab, obj);
+			shield.name = "A1004";
+			shield.GetComponent<A1004> ().ID = id;
+			shield.GetComponent<A1004> ().TotaleTime = 5f;
 		}
 		else
 		{

@@ -180,14 +180,14 @@ public class Superscript
         ObjectData Objdata = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_AchExp_ID);
         int level = ConfigData.GetInstance().GetAchLevel(Objdata.Count);
 
-        int maxAchievementRewardLevel = SaveData.GetInstance().GetAchNextRewardLevel();
-        AchGradeDataSD RewardAchLevelData = SaveData.GetInstance().GetAchRewardDataWithLevel(maxAchievementRewardLevel);
+        int nextRewardLevel = SaveData.GetInstance().GetAchNextRewardLevel();
+        AchGradeDataSD RewardAchLevelData = SaveData.GetInstance().GetAchRewardDataWithLevel(nextRewardLevel);
 
         // The badge shows when the achievement level is past the next unclaimed reward level,
         // excluding level 1, or when the final grade is reached with full experience and is
         // unclaimed.
-        if (((level > maxAchievementRewardLevel && !RewardAchLevelData.IsReward) && level != 1)
-            || (!RewardAchLevelData.IsReward && ConfigData.GetInstance().GetAchGradeData().Count == maxAchievementRewardLevel
+        if (((level > nextRewardLevel && !RewardAchLevelData.IsReward) && level != 1)
+            || (!RewardAchLevelData.IsReward && ConfigData.GetInstance().GetAchGradeData().Count == nextRewardLevel
             && ConfigData.GetInstance().GetAchExpFill(Objdata.Count) >= 1f))
         {
             return true;

@@ -105,13 +105,13 @@ public class UIAch : MonoBehaviour
         {
             _RewardBtn.GetComponent<Button>().interactable = true;
             _RewardBtn.GetComponent<ImageGray>().IsGray = false;
-            _RewardBtn.GetComponentInChildren<Gradient>().IsGray1 = false;
+            _RewardBtn.GetComponentInChildren<Gradient>().IsGray = false;
         }
         else
         {
             _RewardBtn.GetComponent<Button>().interactable = false;
             _RewardBtn.GetComponent<ImageGray>().IsGray = true;
-            _RewardBtn.GetComponentInChildren<Gradient>().IsGray1 = true;
+            _RewardBtn.GetComponentInChildren<Gradient>().IsGray = true;
         }
     }
 

@@ -57,17 +57,17 @@ public class UIAchItem : MonoBehaviour
 
     public void UpdateStutas(string t)
     {
-        var _Stutas = false;
+        var hasTime = false;
         // A non-empty time string is written into the first state object and shown. An empty one
         // shows the second object instead.
         if (t.Length > 0)
         {
-            _Stutas = true;
+            hasTime = true;
             this._Stutas[0].GetComponent<Text>().text = t;
         }
         
-        this._Stutas[0].SetActive(_Stutas);
-        this._Stutas[1].SetActive(!_Stutas);
+        this._Stutas[0].SetActive(hasTime);
+        this._Stutas[1].SetActive(!hasTime);
     }
 
     public void ClickItemBtn()

@@ -36,6 +36,6 @@ public class UIAchItemXQ : UIAchItem
 
     void UpdateContent(string content, int maxtimes)
     {
-        _Content.text = string.Format(content, maxtimes).ToString();
+        _Content.text = string.Format(content, maxtimes);
     }
 }

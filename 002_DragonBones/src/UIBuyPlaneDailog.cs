@@ -129,8 +129,8 @@ public class UIBuyPlaneDailog : MonoBehaviour
                     // Otherwise the missing fragments are priced in the chosen currency. All held
                     // fragments are consumed and the currency balance is charged.
                     int price = CurrencyTranslations.GetFragmentToCurrency(data.FragmentCount - count, data.PriceType[i].ObjectID);
-                    int price2 = SaveData.GetInstance().GetSpecialPropDataWithID(data.PriceType[i].ObjectID).Count;
-                    if (price2 >= price)
+                    int balance = SaveData.GetInstance().GetSpecialPropDataWithID(data.PriceType[i].ObjectID).Count;
+                    if (balance >= price)
                     {
                         SaveData.GetInstance().AddPackItem(data.FragmentID, -count);
                         SaveData.GetInstance().SavePackData();

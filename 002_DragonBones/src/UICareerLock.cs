@@ -21,9 +21,9 @@ public class UICareerLock : MonoBehaviour
     /// <summary>
     /// true activates the particle object.
     /// </summary>
-    public void UpdateParticle(bool hide)
+    public void UpdateParticle(bool show)
     {
-        _Particle.SetActive(hide);
+        _Particle.SetActive(show);
     }
 
     public void UpdateLevel(int level, bool flag)
@@ -44,9 +44,9 @@ public class UICareerLock : MonoBehaviour
         }
     }
 
-    public void UpdateFlag(bool hide)
+    public void UpdateFlag(bool show)
     {
         // true shows the current-level flag.
-        _Flag.SetActive(hide);
+        _Flag.SetActive(show);
     }
 }

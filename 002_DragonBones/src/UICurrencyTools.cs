@@ -15,13 +15,13 @@ public class UICurrencyTools : MonoBehaviour
     void Awake()
     {
         // Any post of NMT_Update_Currency refreshes all counts.
-        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_Currency, Test);
+        NotificationCenter.GetInstance().AddEventListener((uint)NotificationMsgType.NMT_Update_Currency, NMT_UpdateCurrency);
 
     }
 
     void OnDestroy()
     {
-        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_Currency, Test);
+        NotificationCenter.GetInstance().RemoveEventListener((uint)NotificationMsgType.NMT_Update_Currency, NMT_UpdateCurrency);
     }
 
     // Use this for initialization
@@ -62,7 +62,7 @@ public class UICurrencyTools : MonoBehaviour
             _Badge.GetComponent<Text>().text = obj.Count.ToString();
     }
 
-    private void Test(Notification msg)
+    private void NMT_UpdateCurrency(Notification msg)
     {
         UpdateCurrency();
     }

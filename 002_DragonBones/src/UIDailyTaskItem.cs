@@ -113,7 +113,7 @@ public class UIDailyTaskItem : MonoBehaviour
             }
             else
             {
-                var go = GameObject.Instantiate(_TaskRewardPrefab as GameObject, _RewardContent);
+                var go = GameObject.Instantiate(_TaskRewardPrefab, _RewardContent);
                 reward = go.GetComponent<UIDailyTaskReward>();
             }
 

@@ -151,7 +151,7 @@ public class UIDailyTasks : MonoBehaviour {
 	void UpdateActivityValue(){
 		ObjectData propData = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_DayAct_ID);
 		// Example: 45 / 150 gives a fill of 0.3.
-		_Activity.fillAmount = (float)propData.Count/(float)MaxActivity;
+		_Activity.fillAmount = (float)propData.Count/MaxActivity;
 	}
 
 	/// <summary>

@@ -86,7 +86,7 @@ public class UIEmailContent : MonoBehaviour {
 		if ( saveData.Stutas == (int)EmailStutas.Email_Stutas_Reward && saveData.Reward) {
 			_RewardBtn.GetComponent<Button> ().interactable = false;
 			_RewardBtn.GetComponent<ImageGray> ().IsGray = true;
-			_RewardBtn.GetComponentInChildren<Gradient> ().IsGray1 = true;
+			_RewardBtn.GetComponentInChildren<Gradient> ().IsGray = true;
 		}
 	}
 		

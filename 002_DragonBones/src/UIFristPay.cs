@@ -14,7 +14,7 @@ public class UIFristPay : MonoBehaviour {
 			// An already claimed bonus greys the button as soon as the screen opens.
 			m_GetBtn.GetComponent<Button> ().interactable = false;
 			m_GetBtn.GetComponent<ImageGray> ().IsGray = true;
-			m_GetBtn.GetComponentInChildren<Gradient>().IsGray1 = true;
+			m_GetBtn.GetComponentInChildren<Gradient>().IsGray = true;
 		}
 	}
 	

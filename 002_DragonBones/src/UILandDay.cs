@@ -97,13 +97,13 @@ public class UILandDay : MonoBehaviour
         {
             _RewardBtn.GetComponent<Button>().interactable=false;
             _RewardBtn.GetComponent<ImageGray>().IsGray = true;
-            _RewardBtn.GetComponentInChildren<Gradient>().IsGray1 = true;
+            _RewardBtn.GetComponentInChildren<Gradient>().IsGray = true;
         }
         else
         {
             _RewardBtn.GetComponent<Button>().interactable = true;
             _RewardBtn.GetComponent<ImageGray>().IsGray = false;
-            _RewardBtn.GetComponentInChildren<Gradient>().IsGray1 = false;
+            _RewardBtn.GetComponentInChildren<Gradient>().IsGray = false;
         }
     }
 

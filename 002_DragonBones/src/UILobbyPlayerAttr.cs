@@ -31,7 +31,7 @@ public class UILobbyPlayerAttr : MonoBehaviour
     void Start()
     {
         // Both handlers ignore msg, so null fills the panel once at start.
-        UpdateExp((Notification)null);
+        UpdateExp(null);
         UpdatePlayerName(null);
 
         // The star total is the number of badge entries, and the badge tier is looked up from it.

@@ -244,17 +244,17 @@ public class UIPlaneUp : MonoBehaviour
     public void ClickLevelUpBtn()
     {
         PlaneCD plane = ConfigData.GetInstance().GetShopPlaneItemDataWithID(_PlaneID);
-        PlaneSD pplanList = SaveData.GetInstance().GetPlaneItemDataWithID(_PlaneID);
+        PlaneSD planeSD = SaveData.GetInstance().GetPlaneItemDataWithID(_PlaneID);
         bool stutas = true;
         // All costs are checked before any is spent, so a shortfall spends nothing and prompts for
         // the first missing object. Indexing by grade assumes entry Grade has Level Grade+1.
-        for (int i = 0; i < _UpDatalist[pplanList.Grade].Consume.Count; i++)
+        for (int i = 0; i < _UpDatalist[planeSD.Grade].Consume.Count; i++)
         {
-            int needCount = _UpDatalist[pplanList.Grade].Consume[i].Count;
-            int hasCount = SaveData.GetInstance().GetSpecialPropDataWithID(_UpDatalist[pplanList.Grade].Consume[i].ObjectID).Count;
+            int needCount = _UpDatalist[planeSD.Grade].Consume[i].Count;
+            int hasCount = SaveData.GetInstance().GetSpecialPropDataWithID(_UpDatalist[planeSD.Grade].Consume[i].ObjectID).Count;
             if (hasCount<needCount)
             {
-                UILayer.ShowPromptDialog(_UpDatalist[pplanList.Grade].Consume[i].ObjectID);
+                UILayer.ShowPromptDialog(_UpDatalist[planeSD.Grade].Consume[i].ObjectID);
                 stutas = false;
                 return;
             }
@@ -262,21 +262,21 @@ public class UIPlaneUp : MonoBehaviour
 
         if (stutas)
         {
-            for (int i = 0; i < _UpDatalist[pplanList.Grade].Consume.Count; i++)
+            for (int i = 0; i < _UpDatalist[planeSD.Grade].Consume.Count; i++)
             {
-                int Count = _UpDatalist[pplanList.Grade].Consume[i].Count;
-                SaveData.GetInstance().AddSpecialPropAndSave(_UpDatalist[pplanList.Grade].Consume[i].ObjectID, -Count);
+                int Count = _UpDatalist[planeSD.Grade].Consume[i].Count;
+                SaveData.GetInstance().AddSpecialPropAndSave(_UpDatalist[planeSD.Grade].Consume[i].ObjectID, -Count);
                 // Spending these three currencies also advances their consume tasks by the amount
                 // spent.
-                if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Gold_ID)
+                if (_UpDatalist[planeSD.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Gold_ID)
                 {
                     SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGolds, Count);
                 }
-                else if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Badge_ID)
+                else if (_UpDatalist[planeSD.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Badge_ID)
                 {
                     SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseXunzs, Count);
                 }
-                else if (_UpDatalist[pplanList.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Gem_ID)
+                else if (_UpDatalist[planeSD.Grade].Consume[i].ObjectID == (int)ObjectsID.Objects_Gem_ID)
                 {
                     SaveData.GetInstance().AddTaskValueAndSave((int)TaskID.TaskID_Day_UseGems, Count);
                 }
@@ -285,10 +285,10 @@ public class UIPlaneUp : MonoBehaviour
 
 
             // Example: going from grade 3 to 4 with Attr 400 and step 50 gives 450.
-            pplanList.Grade += 1;
-            for (int i = 0; i < pplanList.Attr.Length; i++)
+            planeSD.Grade += 1;
+            for (int i = 0; i < planeSD.Attr.Length; i++)
             {
-                pplanList.Attr[i] += plane.AttrStep[i];
+                planeSD.Attr[i] += plane.AttrStep[i];
             }
             // The plane is saved before redrawing, so the refreshed panels read the new grade.
             SaveData.GetInstance().SavePlane();
@@ -317,7 +317,7 @@ public class UIPlaneUp : MonoBehaviour
         }
         _LevelUpBtn.GetComponent<Button>().interactable = !stutas;
         _LevelUpBtn.GetComponent<ImageGray>().IsGray = stutas;
-        _LevelUpBtn.GetComponentInChildren<Gradient>().IsGray1= stutas;
+        _LevelUpBtn.GetComponentInChildren<Gradient>().IsGray= stutas;
     }
 
     public void ClickBackBtn()

@@ -158,7 +158,7 @@ public class UIPvpReady : MonoBehaviour
         _SelfHead.GetComponent<UIPvHeadItem>().SetReady();
         botton.GetComponent<Button>().interactable = false;
         botton.GetComponent<ImageGray>().IsGray = true;
-        botton.GetComponentInChildren<Gradient>().IsGray1 = true;
+        botton.GetComponentInChildren<Gradient>().IsGray = true;
         AudioController.GetInstance().PlaySound("PVPOKBtn");
     }
 

@@ -35,9 +35,7 @@ public class UISetName : MonoBehaviour
     {
         string input=_InputName.GetComponent<InputField>().text;
 
-        bool flag=ToolsHelper.FilterWord(input,_Text,1,false,false,"*");
-
-        return flag;
+        return ToolsHelper.FilterWord(input,_Text,1,false,false,"*");
     }
 
     /// <summary>

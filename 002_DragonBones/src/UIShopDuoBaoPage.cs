@@ -170,8 +170,8 @@ public class UIShopDuoBaoPage : TablePage
 
             for(int i=0;i<5;i++)
             {
-                int num1=GetRewardNum();
-                ShopDBDataCD dbData=ConfigData.GetInstance().GetShopDBDataWithIndex(_Page,num1);
+                int rewardIndex=GetRewardNum();
+                ShopDBDataCD dbData=ConfigData.GetInstance().GetShopDBDataWithIndex(_Page,rewardIndex);
 
                 ObjectData item=new ObjectData();
                 item.ObjectID=dbData.Reward[0];

@@ -65,12 +65,12 @@ public class UIShopHotPropItem : MonoBehaviour
         {
             _BuyBtn.interactable=false;
             _BuyBtn.transform.GetComponent<ImageGray>().IsGray=true;
-            _BuyBtn.GetComponentInChildren<Gradient>().IsGray1=true;
+            _BuyBtn.GetComponentInChildren<Gradient>().IsGray=true;
         }else
         {
             _BuyBtn.interactable=true;
             _BuyBtn.transform.GetComponent<ImageGray>().IsGray=false;
-            _BuyBtn.GetComponentInChildren<Gradient>().IsGray1=false;
+            _BuyBtn.GetComponentInChildren<Gradient>().IsGray=false;
         }
 
     }

@@ -27,7 +27,7 @@ public class UIShopPlaneItem : MonoBehaviour
 
     /// <summary>
     /// Subscribed in Awake and removed in OnDestroy, so a destroyed row never receives
-    /// Shop_UpdateUI.
+    /// NMT_Update_ShopPlane.
     /// </summary>
     void Awake()
     {

@@ -183,8 +183,8 @@ public class UISupplyBox : MonoBehaviour
 
         // The balance of gems must cover the price, otherwise the prompt for gems
         // is shown.
-        int gold = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Gem_ID).Count;
-        if (gold >= price)
+        int gems = SaveData.GetInstance().GetSpecialPropDataWithID((int)ObjectsID.Objects_Gem_ID).Count;
+        if (gems >= price)
         {
             _TimeCount = 0;
             StartCoroutine(UpdateTime());

@@ -84,23 +84,23 @@ namespace UnityEngine.UI
 
             // This is the angle between vertices; 6 sides gives 60 degrees.
             float delta = 360f / sides;
-            int _sides = sides + 1;
+            int vertices = sides + 1;
 
             // If the length doesn't match sides + 1, the array is rebuilt with every distance at
             // 1, and custom distances are lost.
-            if(VerticesDistances.Length != _sides)
+            if(VerticesDistances.Length != vertices)
             {
-                VerticesDistances = new float[_sides];
-                for (int i = 0; i < _sides - 1; i++)
+                VerticesDistances = new float[vertices];
+                for (int i = 0; i < vertices - 1; i++)
                 {
                     VerticesDistances[i] = 1f;
                 }
             }
 
-            VerticesDistances[_sides - 1] = VerticesDistances[0];
+            VerticesDistances[vertices - 1] = VerticesDistances[0];
 
 
-            for (int i = 0; i < _sides; ++i)
+            for (int i = 0; i < vertices; ++i)
             {
                 // The radius is scaled by pivot.x, so with pivot 0.5 and distance 1 it is size /
                 // 2. The sign is negative, so vertex 0 sits on the left.
