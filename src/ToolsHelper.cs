@@ -153,7 +153,7 @@ public class ToolsHelper
     {
         // Ticks are 100 ns units, so this counts seconds since 0001-01-01 in local time, not Unix
         // epoch seconds.
-        return DateTime.Now.Ticks / 10000000;
+        return DateTime.Now.Ticks / TimeSpan.TicksPerSecond;
     }
 
 }

@@ -52,7 +52,7 @@ public class UIResult : MonoBehaviour
                 sd.MaxTimeStep = cd.BaseTime;
                 // Ticks divided by 10,000,000 gives seconds, so the box opens BaseTime seconds
                 // from now.
-                sd.TimeCount = System.DateTime.Now.Ticks / 10000000 + cd.BaseTime;
+                sd.TimeCount = System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond + cd.BaseTime;
                 SaveData.GetInstance().SaveSupplyBoxData();
                 UILayer.ShowSupplyRewardDialog(index);
             }

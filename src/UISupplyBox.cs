@@ -45,7 +45,7 @@ public class UISupplyBox : MonoBehaviour
             // TimeCount holds the end time in whole seconds, and DateTime ticks are 100 ns, so
             // dividing by 10,000,000 gives seconds. The difference is the seconds left and is
             // negative if the box finished while the screen was closed.
-            _TimeCount = (int)(data.TimeCount - System.DateTime.Now.Ticks / 10000000);
+            _TimeCount = (int)(data.TimeCount - System.DateTime.Now.Ticks / System.TimeSpan.TicksPerSecond);
             StartCoroutine(UpdateTime());
 
             SupplyBoxDataCD config = ConfigData.GetInstance().GetSupplyBoxDataWithGrade(data.BoxGrade);
